@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using GoogleMobileAds.Api;
 public class BannerAd : MonoBehaviour
 {
     public string AndroidAdUnitID = "ca-app-pub-0000000000000000/0000000000";
@@ -83,6 +84,10 @@ public class BannerAd : MonoBehaviour
             {
                 unitId = IosAdUnitID;
             }
+            var bannerView = new BannerView(unitId, SetCustomSize ? new AdSize(width, height) : AdSize.Banner, AdPosition.Bottom);
+            bannerView.OnAdLoaded += OnAdLoaded;
+            bannerView.OnAdFailedToLoad += OnAdFailed;
+            bannerView.LoadAd(new AdRequest.Builder().Build());
         }
         catch
         {

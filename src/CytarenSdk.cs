@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using GoogleMobileAds.Android;
 using GoogleMobileAds.Api;
 using UnityEngine.Advertisements;
 
@@ -49,8 +48,6 @@ public class CytarenSdk : MonoBehaviour
     public string fb_ad_chaping;
     [Space(10)]
     public string fb_ad_video;
-
-    static BannerClient bannerAd = null;
 
     static InterstitialAd interstitial;
     static BannerView bannerView;
@@ -231,12 +228,18 @@ public class CytarenSdk : MonoBehaviour
     /// </summary>
     public void ShowBannerAd()
     {
+        if (bannerView == null)
+        {
+            CreateBannerAd(AdPosition.Top);
+        }
+        bannerView.Show();
     }
     /// <summary>
     /// 展示插屏广告
     /// </summary>
     public void ShowInterstitial()
     {
+        ShowAdmobInterstitialAd();
     }
     public void RateApp()
     {
@@ -255,6 +258,7 @@ public class CytarenSdk : MonoBehaviour
     }
     public void CloseQuitGame()
     {
+        QuitGameNormal.Instance.UnShowUI();
     }
 
     #endregion
@@ -381,7 +385,7 @@ public class CytarenSdk : MonoBehaviour
         AdRequest adRequest = request.Build();
 
         // Load the biner with the request.
-        bannerAd.LoadAd(adRequest);
+        bannerView.LoadAd(adRequest);
     }
 
     public void HideBannerAd()

@@ -164,6 +164,7 @@ public class MoreGames : MonoBehaviour
 
     public void CloseMoreGames()
     {
+        moreGameObj.SetActive(false);
     }
 
     public void OpenQuitGame()

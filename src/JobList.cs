@@ -126,6 +126,7 @@ public class JobList : MonoBehaviour
                 RequiredLevel = t.Level,
                 Reward = reward,
                 Name = t.Name,
+                Load = t.Load,
                 TrailerSprite = t.Image
             });
             id++;

@@ -91,7 +91,7 @@ public class Ligtning : MonoBehaviour {
         if (lastStrike == 1 && !audio1.isPlaying) {
             int i = (Random.value > .5) ? 0 : 1;
             audio1.clip = strikeSound[i];
-            if (cc.mode == VehicleCameraController.CamMode.Internal)
+            if (cc.mode == VehicleCameraController.Mode.Internal)
                 audio1.volume = .2f;
             else
                 audio1.volume = 1;

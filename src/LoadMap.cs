@@ -1,5 +1,5 @@
 using UnityEngine;
-using Custom;
+using static Custom;
 using System;
 using UnityEngine.SceneManagement;
 

@@ -55,6 +55,7 @@ public class RefreshMgr : MonoBehaviour
         // The stored value is nextResetTime, written with ToString and read back with Parse in the
         // current culture.
         DateTime resetTime = DateTime.Parse(PlayerPrefs.GetString(resetTag, DateTime.Now.ToString()));
+        nextResetTime = resetTime;
         // Resets once today's day-of-year is past the stored date's, or the year is later.
         if ((DateTime.Now.DayOfYear - resetTime.DayOfYear) > 0 || (DateTime.Now.Year - resetTime.Year) > 0)
         {

@@ -1,4 +1,4 @@
-using Custom;
+using static Custom;
 using UnityEngine;
 using UnityEngine.UI;
 

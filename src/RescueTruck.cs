@@ -1,4 +1,4 @@
-using Custom;
+using static Custom;
 using FluffyUnderware.Curvy;
 using UnityEngine;
 using UnityEngine.UI;

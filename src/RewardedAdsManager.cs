@@ -1,17 +1,19 @@
 using System;
-using Custom;
+using static Custom;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Callers set type before ShowAd. Only failure handling reads it, to choose which panel's button
-/// shows the error.
+/// Callers set type before ShowAd. The reward goes to that type's method, and a failed load shows
+/// the error on that type's button.
 /// </summary>
 public class RewardedAdsManager : MonoBehaviour
 {
     public string AndroidAdUnitID = "ANDROID_AD_UNIT_ID";
     public string IosAdUnitID = "IOS_AD_UNIT_ID";
     public string type = string.Empty;
+    private RewardedAd rewardedAd;
 
     public void Start()
     {
@@ -21,6 +23,20 @@ public class RewardedAdsManager : MonoBehaviour
     {
         try
         {
+            var unitId = string.Empty;
+            if (Application.platform == RuntimePlatform.Android)
+            {
+                unitId = AndroidAdUnitID;
+            }
+            else if (Application.platform == RuntimePlatform.IPhonePlayer)
+            {
+                unitId = IosAdUnitID;
+            }
+            rewardedAd = new RewardedAd(unitId);
+            rewardedAd.OnAdFailedToLoad += OnAdFailedToLoad;
+            rewardedAd.OnAdClosed += OnClosed;
+            rewardedAd.OnUserEarnedReward += OnRewarded;
+            rewardedAd.LoadAd(new AdRequest.Builder().Build());
         }
         catch
         {
@@ -32,9 +48,63 @@ public class RewardedAdsManager : MonoBehaviour
     {
         try
         {
+            if (rewardedAd.IsLoaded())
+            {
+                rewardedAd.Show();
+            }
+            else
+            {
+                RequestRewardedVideo();
+            }
         }
         catch 
         {
+        }
+    }
+    /// <summary>
+    /// Repair and Gas go to the station nearest the truck, the one whose offer is open.
+    /// </summary>
+    public void OnRewarded(object sender, Reward args)
+    {
+        if (type == "Rescue")
+        {
+            GameObject.Find("UI/RescueMenu").GetComponent<RescueTruck>().Rescue(true);
+        }
+        else if (type == "Repair" || type == "Gas")
+        {
+            Vector3 truck = FindObjectOfType<RCC_CarControllerV3>().transform.position;
+            RepairAndGas station = null;
+            foreach (RepairAndGas item in FindObjectsOfType<RepairAndGas>())
+            {
+                if (!station || Vector3.Distance(item.transform.position, truck) < Vector3.Distance(station.transform.position, truck))
+                {
+                    station = item;
+                }
+            }
+            if (type == "Repair")
+            {
+                station.Repair(true);
+            }
+            else
+            {
+                station.Gas(true);
+            }
+        }
+        else if (type == "GasService")
+        {
+            GameObject.Find("UI/DashBoard").GetComponent<DashboardButtons>().GasService(true, 0);
+        }
+        else if (type == "RepairService")
+        {
+            GameObject.Find("UI/DashBoard").GetComponent<DashboardButtons>().RepairService(true, 0);
+        }
+        else if (type == "GetJob")
+        {
+            GameObject.Find("UI/SettingsPanel/Navigation").GetComponent<JobList>().GetJobFromAd(false);
+        }
+        else if (type == "Double")
+        {
+            GameObject.Find("UI/JobDone").GetComponent<JobFunctions>().DoubleReward();
         }
     }
     /// <summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Custom;
+using static Custom;
 
 /// <summary>
 /// One handler for every settings control. Button must match a case exactly, and an unknown value
@@ -32,6 +32,7 @@ public class SettingMenuButtons : MonoBehaviour
                     if (GetComponent<Toggle>().isOn)
                     {
                         GameObject.Find("UI/Controls").GetComponent<RCC_MobileButtons>().ChangeController(RCC_MobileButtons.MobileController.BUTTON);
+                        Prefs.Controller = 0;
                     }
                     break;
                 }
@@ -40,6 +41,7 @@ public class SettingMenuButtons : MonoBehaviour
                     if (GetComponent<Toggle>().isOn)
                     {
                         GameObject.Find("UI/Controls").GetComponent<RCC_MobileButtons>().ChangeController(RCC_MobileButtons.MobileController.STEER);
+                        Prefs.Controller = 2;
                     }
                     break;
                 }
@@ -48,6 +50,7 @@ public class SettingMenuButtons : MonoBehaviour
                     if (GetComponent<Toggle>().isOn)
                     {
                         GameObject.Find("UI/Controls").GetComponent<RCC_MobileButtons>().ChangeController(RCC_MobileButtons.MobileController.TILT);
+                        Prefs.Controller = 1;
                     }
                     break;
                 }

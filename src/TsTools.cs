@@ -25,3 +25,10 @@ public class TsTools : MonoBehaviour {
 	}
     
 }
+
+public static class TsToolsExtensions {
+
+	public static string MoneyStr (this int val) {
+		return TsTools.MoneyStr(val);
+	}
+}

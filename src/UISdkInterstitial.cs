@@ -195,6 +195,7 @@ public class UISdkInterstitial : MonoBehaviour
 
     public void OnDownloadClick()
     {
+        MoreGames.Instance.ClickSpecialUrl(_index);
     }
 
 }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Purchaser : MonoBehaviour
+{
+    public void Destroy()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,44 @@
+// Stand-in for the Google Mobile Ads SDK's InterstitialAd: loads on the next frame (fails with no unit id); Show prints a line and closes on the next frame.
+using System;
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+    public class InterstitialAd
+    {
+        private readonly string unitId;
+        private bool loaded;
+
+        public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<EventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdClosed;
+
+        public InterstitialAd(string unitId)
+        {
+            this.unitId = unitId;
+        }
+
+        public void LoadAd(AdRequest request)
+        {
+            EngineHost.NextFrame(() =>
+            {
+                loaded = !string.IsNullOrEmpty(unitId);
+                (loaded ? OnAdLoaded : OnAdFailedToLoad)?.Invoke(this, EventArgs.Empty);
+            });
+        }
+
+        public bool IsLoaded()
+        {
+            return loaded;
+        }
+
+        public void Show()
+        {
+            if (!loaded)
+                return;
+            loaded = false;
+            EngineHost.Print("[ad] interstitial shown: " + unitId);
+            EngineHost.NextFrame(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
+        }
+    }
+}

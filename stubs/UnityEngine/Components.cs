@@ -1,0 +1,203 @@
+// Stand-in for the engine's built-in components and assets: cameras, lights, physics bodies and colliders, renderers, audio, animation, art placeholders.
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60f;
+        public float depth;
+        public Matrix4x4 projectionMatrix = Matrix4x4.identity;
+        public Shader replacementShader;
+
+        public static Camera main => EngineHost.Components(true).OfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
+
+        public void Render()
+        {
+            foreach (MonoBehaviour m in GetComponents<MonoBehaviour>())
+                EngineHost.Send(m, "OnPreRender");
+            foreach (MonoBehaviour m in GetComponents<MonoBehaviour>())
+                EngineHost.Send(m, "OnPostRender");
+        }
+
+        public void SetReplacementShader(Shader shader, string replacementTag) => replacementShader = shader;
+        public void ResetWorldToCameraMatrix() { }
+        public void ResetProjectionMatrix() => projectionMatrix = Matrix4x4.identity;
+    }
+
+    public class Light : Behaviour
+    {
+        public float intensity = 1f;
+        public Color color = Color.white;
+    }
+
+    public enum RigidbodyInterpolation
+    {
+        None,
+        Interpolate,
+        Extrapolate
+    }
+
+    public class Rigidbody : Component
+    {
+        bool sleeping;
+        public Vector3 velocity;
+        public Vector3 angularVelocity;
+        public bool isKinematic;
+        public float mass = 1f;
+        public RigidbodyInterpolation interpolation;
+
+        public void Sleep()
+        {
+            sleeping = true;
+            velocity = angularVelocity = Vector3.zero;
+        }
+        public void WakeUp() => sleeping = false;
+        public bool IsSleeping() => sleeping;
+    }
+
+    public class Joint : Component
+    {
+        public Rigidbody connectedBody;
+        public Vector3 anchor;
+        public Vector3 connectedAnchor;
+    }
+
+    public class ConfigurableJoint : Joint
+    {
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 size = Vector3.one;
+    }
+
+    public class Collision
+    {
+        internal Collision(GameObject other, Collider collider, Vector3 relativeVelocity)
+        {
+            gameObject = other;
+            this.collider = collider;
+            this.relativeVelocity = relativeVelocity;
+        }
+        public GameObject gameObject { get; }
+        public Collider collider { get; }
+        public Transform transform => gameObject.transform;
+        public Rigidbody rigidbody => gameObject.GetComponent<Rigidbody>();
+        public Vector3 relativeVelocity { get; }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public Material material;
+        public Material sharedMaterial { get => material; set => material = value; }
+        public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class TrailRenderer : Renderer
+    {
+    }
+
+    public class ParticleRenderer : Renderer
+    {
+    }
+
+    public class ParticleSystemRenderer : Renderer
+    {
+    }
+
+    public class Canvas : Behaviour
+    {
+    }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name) => new Shader { name = name };
+    }
+
+    public class Material : Object
+    {
+        public Color color = Color.white;
+        public Texture mainTexture;
+        public Material() { }
+        public Material(Shader shader) { }
+        public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
+    }
+
+    public class Texture : Object
+    {
+        public int width, height;
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
+    }
+
+    public class TextAsset : Object
+    {
+        public TextAsset(string text) { this.text = text; }
+        public string text { get; }
+    }
+
+    public class AudioClip : Object
+    {
+        public float length { get; private set; }
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
+            new AudioClip { name = name, length = (float)lengthSamples / frequency };
+    }
+
+    public class AudioSource : Behaviour
+    {
+        float startedAt = -1f;
+        public AudioClip clip;
+        public float volume = 1f;
+        public float pitch = 1f;
+        public bool loop;
+        public bool mute;
+        public bool playOnAwake = true;
+        public float minDistance = 1f;
+        public float maxDistance = 500f;
+        public float spatialBlend;
+
+        public bool isPlaying => startedAt >= 0 && clip != null && (loop || Time.unscaledTime - startedAt < clip.length);
+        public void Play() => startedAt = Time.unscaledTime;
+        public void Stop() => startedAt = -1f;
+        public void PlayOneShot(AudioClip c) { }
+    }
+
+    public class AudioHighPassFilter : Behaviour
+    {
+        public float cutoffFrequency = 5000f;
+        public float highpassResonanceQ = 1f;
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+    }
+
+    public class Animator : Behaviour
+    {
+        public RuntimeAnimatorController runtimeAnimatorController;
+        public float speed = 1f;
+    }
+}
