@@ -10,8 +10,6 @@ public static class GameScene
     public static readonly string[] Cities = { "Berlin", "Bremen", "Leipzig", "Frankfurt", "Prague" };
     public static readonly string[] Trucks = { "Volvo", "Renault", "Daf", "Iveco", "Ford", "Mercedes", "Scania" };
     public static readonly string[] Colors = { "Red", "Blue", "Black", "White" };
-    static Transform navCam;
-    static GameObject player;
     static readonly string[] Parts = { "Top", "Middle", "Bottom" };
     static readonly int[] PartCounts = { 2, 3, 3 };
     static readonly int[] PartPrices = { 1500, 1000, 800 };
@@ -20,6 +18,8 @@ public static class GameScene
         ("Container", 1, "Electronics", 5000), ("Tanker", 1, "Fuel", 6000), ("Flatbed", 1, "Steel", 4000),
         ("Log", 3, "Wood", 9000), ("Cement", 5, "Cement", 12000), ("Car", 8, "Cars", 20000)
     };
+    static Transform navCam;
+    static GameObject player;
 
     public static Vector3 CityPos(int i)
     {
@@ -107,9 +107,8 @@ public static class GameScene
         foreach (string sound in new[] { "Stick", "Blinker", "Reverse" })
         {
             Add<AudioSource>(go, "Sounds/" + sound).clip = BlankClip(sound);
+            Node(go, "Sounds/" + sound).SetActive(sound == "Stick");
         }
-        Off(Node(go, "Sounds/Blinker"));
-        Off(Node(go, "Sounds/Reverse"));
         Node(go, "CameraPos").transform.localPosition = new Vector3(-0.5f, 2.4f, 1.9f);
         Node(head, "Wipers/Left");
         Node(head, "Wipers/Right");
@@ -151,9 +150,10 @@ public static class GameScene
     static void Assets(GameObject assets)
     {
         GameObject ads = Node(assets, "Ads");
-        ads.AddComponent<RefreshMgr>().totalTimes = 3;
-        ads.GetComponent<RefreshMgr>().resetTimesDay = 1;
-        ads.GetComponent<RefreshMgr>().refreshTimeMinutes = 10;
+        RefreshMgr refresh = ads.AddComponent<RefreshMgr>();
+        refresh.totalTimes = 3;
+        refresh.resetTimesDay = 1;
+        refresh.refreshTimeMinutes = 10;
         VideoEventMgr video = ads.AddComponent<VideoEventMgr>();
         video.total_cishu = 3;
         video.cishu_save_tag = "videoTimes";
@@ -287,6 +287,7 @@ public static class GameScene
         GameObject show = Off(Node(ui, "ShowJobList"));
         Txt(show, "Bg/Text", "Do you want to see the job list?");
         Btn(show, "Bg/Yes", null, "Yes");
+        Btn(show, "Bg/No", () => show.SetActive(false), "No");
 
         GameObject done = Off(Node(ui, "JobDone"));
         JobFunctions jf = done.AddComponent<JobFunctions>();
@@ -450,7 +451,6 @@ public static class GameScene
 
         GameObject row = Prefab("Job");
         Btn(row, null);
-        Add<RectTransform>(row, null);
         foreach (string text in new[] { "Header/Text", "Reward/Value", "Distance/Value", "Load/Value", "Rating", "Lvl/Text" })
         {
             Txt(row, text);

@@ -6,13 +6,11 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    static bool failed;
-
     public static int Main()
     {
         Scenes.Register();
         SceneManager.LoadScene("Game");
-        Step(1);
+        EngineHost.Frame(1);
         bool typed = false;
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -39,21 +37,15 @@ public static class Program
         }
         if (!typed)
         {
-            Step(300);
-            Console.WriteLine("Game scene ran, " + Prefs.Job.JobID + " job, " + GameObject.Find("UI/DashBoard/Hour").GetComponent<Text>().text);
+            EngineHost.Frame(300);
+            Console.WriteLine("Game ran 300 frames, camera " + GameObject.Find("UI/DashBoard/Change Camera Button/Text").GetComponent<Text>().text);
             SceneManager.LoadScene("Welcome");
-            Step(300);
-            Console.WriteLine("Welcome scene ran, player " + GameObject.Find("Canvas/" + UIReName.PlayerNamePath).GetComponent<Text>().text);
+            EngineHost.Frame(300);
+            Console.WriteLine("Welcome ran 300 frames, player " + GameObject.Find("Canvas/" + UIReName.PlayerNamePath).GetComponent<Text>().text
+                + " level " + GameObject.Find("Canvas/" + UIReName.PlayerLvPath).GetComponent<Text>().text);
         }
-        return failed ? 1 : 0;
-    }
-
-    // The stand-in catches and prints a script's exception as the engine does; one during a frame fails the run.
-    static void Step(int frames)
-    {
-        int errors = EngineHost.Errors.Count;
-        EngineHost.Frame(frames);
-        failed |= EngineHost.Errors.Count > errors;
+        // The stand-in catches and prints a script's exception as the engine does; any such fails the run.
+        return EngineHost.Errors.Count > 0 ? 1 : 0;
     }
 
     static void Run(string line)
@@ -64,7 +56,7 @@ public static class Program
         switch (cmd)
         {
             case "frames":
-                Step(int.Parse(rest));
+                EngineHost.Frame(int.Parse(rest));
                 Console.WriteLine("stepped " + rest + " frames, time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
                 break;
             case "click":
@@ -77,12 +69,20 @@ public static class Program
                 break;
             case "slider":
                 float value = Last(ref rest);
-                Find(rest).GetComponent<Slider>().value = value;
+                GameObject slid = Find(rest);
+                if (slid.GetComponent<Slider>())
+                {
+                    slid.GetComponent<Slider>().value = value;
+                }
+                else
+                {
+                    slid.GetComponent<Image>().fillAmount = value;
+                }
                 Console.WriteLine(rest + " set to " + value);
                 break;
             case "key":
                 EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
-                Step(1);
+                EngineHost.Frame(1);
                 Console.WriteLine("pressed " + rest);
                 break;
             case "axis":
@@ -118,7 +118,7 @@ public static class Program
                 break;
             case "scene":
                 SceneManager.LoadScene(rest);
-                Step(1);
+                EngineHost.Frame(1);
                 Console.WriteLine("loaded " + rest);
                 break;
             default:

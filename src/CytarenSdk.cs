@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using GoogleMobileAds.Android;
 using GoogleMobileAds.Api;
 using UnityEngine.Advertisements;
 
@@ -48,6 +49,8 @@ public class CytarenSdk : MonoBehaviour
     public string fb_ad_chaping;
     [Space(10)]
     public string fb_ad_video;
+
+    static BannerClient bannerAd = null;
 
     static InterstitialAd interstitial;
     static BannerView bannerView;

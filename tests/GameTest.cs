@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// Each test starts the engine afresh and loads a scene with the example's own builders.
+public abstract class GameTest
+{
+    protected GameTest()
+    {
+        EngineHost.Reset();
+        Scenes.Register();
+    }
+
+    protected static void Load(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Frames(2);
+    }
+
+    protected static void Frames(int count)
+    {
+        EngineHost.Frame(count);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    protected static GameObject Find(string path) => Program.Find(path);
+    protected static T Get<T>(string path) => Find(path).GetComponent<T>();
+    protected static string TextOf(string path) => Get<Text>(path).text;
+    protected static void Click(string path) => Get<Button>(path).onClick.Invoke();
+    protected static bool Active(string path) => Find(path).activeInHierarchy;
+}
