@@ -4,7 +4,7 @@ public class InterstitialAdManager : MonoBehaviour
 {
     public void MapLoaded()
     {
-        if (CytarenSdk.IsCoolingDownOver())
+        if (CytarenSdk.IsCoolingDownOver() && CytarenSdk.Instance.IsInterstitialAdReady())
         {
             CytarenSdk.Instance.ShowInterstitial();
             CytarenSdk.SetLastWatchTime();

@@ -380,6 +380,7 @@ public class JobList : MonoBehaviour
         if(tractor==null)
         {
             tractor = GameObject.Find("Assets").transform.Find("MenuNavigation/Tractor").transform;
+            sc = tractor.GetComponent<SplineController>();
         }
         tractor.gameObject.SetActive(false);
         tracPos = tractor.transform.position;

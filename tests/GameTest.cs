@@ -10,6 +10,8 @@ public abstract class GameTest
     {
         EngineHost.Reset();
         Scenes.Register();
+        // The SDK keeps its ads in statics: a fresh game creates them again.
+        CytarenSdk.IsAdInitDone = false;
     }
 
     protected static void Load(string scene)

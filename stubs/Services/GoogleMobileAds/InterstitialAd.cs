@@ -32,13 +32,23 @@ namespace GoogleMobileAds.Api
             return loaded;
         }
 
+        protected virtual string Kind => "interstitial";
+
+        protected virtual void Finish()
+        {
+        }
+
         public void Show()
         {
             if (!loaded)
                 return;
             loaded = false;
-            EngineHost.Print("[ad] interstitial shown: " + unitId);
-            EngineHost.NextFrame(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
+            EngineHost.Print("[ad] " + Kind + " shown: " + unitId);
+            EngineHost.NextFrame(() =>
+            {
+                Finish();
+                OnAdClosed?.Invoke(this, EventArgs.Empty);
+            });
         }
     }
 }

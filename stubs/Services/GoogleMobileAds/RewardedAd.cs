@@ -1,49 +1,21 @@
-// Stand-in for the Google Mobile Ads SDK's RewardedAd: loads on the next frame (fails with no unit id); Show prints a line, then rewards and closes on the next frame.
+// Stand-in for the Google Mobile Ads SDK's RewardedAd: loads like the InterstitialAd stand-in; after Show it rewards, then closes on the next frame.
 using System;
-using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-    public class RewardedAd
+    public class RewardedAd : InterstitialAd
     {
-        private readonly string unitId;
-        private bool loaded;
-
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<EventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<Reward> OnUserEarnedReward;
 
-        public RewardedAd(string unitId)
+        public RewardedAd(string unitId) : base(unitId)
         {
-            this.unitId = unitId;
         }
 
-        public void LoadAd(AdRequest request)
-        {
-            EngineHost.NextFrame(() =>
-            {
-                loaded = !string.IsNullOrEmpty(unitId);
-                (loaded ? OnAdLoaded : OnAdFailedToLoad)?.Invoke(this, EventArgs.Empty);
-            });
-        }
+        protected override string Kind => "rewarded ad";
 
-        public bool IsLoaded()
+        protected override void Finish()
         {
-            return loaded;
-        }
-
-        public void Show()
-        {
-            if (!loaded)
-                return;
-            loaded = false;
-            EngineHost.Print("[ad] rewarded ad shown: " + unitId);
-            EngineHost.NextFrame(() =>
-            {
-                OnUserEarnedReward?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
-                OnAdClosed?.Invoke(this, EventArgs.Empty);
-            });
+            OnUserEarnedReward?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
         }
     }
 }
