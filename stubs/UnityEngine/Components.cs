@@ -6,7 +6,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public float depth;
         public Matrix4x4 projectionMatrix = Matrix4x4.identity;
         public Shader replacementShader;
 
@@ -27,8 +26,6 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public float intensity = 1f;
-        public Color color = Color.white;
     }
 
     public enum RigidbodyInterpolation
@@ -42,15 +39,13 @@ namespace UnityEngine
     {
         bool sleeping;
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         public bool isKinematic;
-        public float mass = 1f;
         public RigidbodyInterpolation interpolation;
 
         public void Sleep()
         {
             sleeping = true;
-            velocity = angularVelocity = Vector3.zero;
+            velocity = Vector3.zero;
         }
         public void WakeUp() => sleeping = false;
         public bool IsSleeping() => sleeping;
@@ -59,7 +54,6 @@ namespace UnityEngine
     public class Joint : Component
     {
         public Rigidbody connectedBody;
-        public Vector3 anchor;
         public Vector3 connectedAnchor;
     }
 
@@ -71,7 +65,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public bool isTrigger;
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
     }
 
     public class BoxCollider : Collider
@@ -124,33 +117,24 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        public static Shader Find(string name) => new Shader { name = name };
     }
 
     public class Material : Object
     {
-        public Color color = Color.white;
-        public Texture mainTexture;
-        public Material() { }
-        public Material(Shader shader) { }
-        public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
     }
 
     public class Texture : Object
     {
-        public int width, height;
     }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite();
     }
 
     public class TextAsset : Object
@@ -171,9 +155,7 @@ namespace UnityEngine
         float startedAt = -1f;
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
-        public bool mute;
         public bool playOnAwake = true;
         public float minDistance = 1f;
         public float maxDistance = 500f;
@@ -182,7 +164,6 @@ namespace UnityEngine
         public bool isPlaying => startedAt >= 0 && clip != null && (loop || Time.unscaledTime - startedAt < clip.length);
         public void Play() => startedAt = Time.unscaledTime;
         public void Stop() => startedAt = -1f;
-        public void PlayOneShot(AudioClip c) { }
     }
 
     public class AudioHighPassFilter : Behaviour

@@ -370,11 +370,7 @@ namespace UnityEngine
             if (src.transform is RectTransform sr)
             {
                 MakeRect(g);
-                var r = (RectTransform)g.transform;
-                r.sizeDelta = sr.sizeDelta;
-                r.anchorMin = sr.anchorMin;
-                r.anchorMax = sr.anchorMax;
-                r.pivot = sr.pivot;
+                ((RectTransform)g.transform).sizeDelta = sr.sizeDelta;
             }
             g.transform.localPosition = src.transform.localPosition;
             g.transform.localRotation = src.transform.localRotation;

@@ -17,17 +17,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
-    }
-
     public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
     {
     }
 
@@ -39,11 +29,10 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done, isInvoke;
         internal int lastFrame = -1;
-        internal float resumeAt = float.MinValue, resumeAtReal = float.MinValue;
+        internal float resumeAt = float.MinValue;
         internal Coroutine waitFor;
 
-        internal bool Ready => !done && lastFrame != Time.frameCount && Time.time >= resumeAt
-            && Time.realtimeSinceStartup >= resumeAtReal && (waitFor == null || waitFor.done);
+        internal bool Ready => !done && lastFrame != Time.frameCount && Time.time >= resumeAt && (waitFor == null || waitFor.done);
 
         internal void Step()
         {
@@ -78,8 +67,6 @@ namespace UnityEngine
                 }
                 if (y is WaitForSeconds w)
                     resumeAt = Time.time + w.seconds;
-                else if (y is WaitForSecondsRealtime r)
-                    resumeAtReal = Time.realtimeSinceStartup + r.seconds;
                 else if (y is Coroutine c)
                     waitFor = c;
                 return;
@@ -122,9 +109,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) => Stop(c => c == routine);
         public void StopCoroutine(string methodName) => Stop(c => c.methodName == methodName);
         public void StopAllCoroutines() => Stop(c => !c.isInvoke);
-        public void CancelInvoke() => Stop(c => c.isInvoke);
-        public void CancelInvoke(string methodName) => Stop(c => c.isInvoke && c.methodName == methodName);
-        public bool IsInvoking(string methodName) => routines.Any(c => c.isInvoke && !c.done && c.methodName == methodName);
 
         internal void Stop(Func<Coroutine, bool> which)
         {

@@ -33,11 +33,6 @@ namespace UnityEngine
             if (obj != null)
                 EngineHost.ScheduleDestroy(obj, t);
         }
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj != null)
-                EngineHost.DestroyNow(obj);
-        }
 
         public static void DontDestroyOnLoad(Object obj)
         {
@@ -142,7 +137,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public T GetComponent<T>() => (T)(object)components.FirstOrDefault(c => !c.destroyed && c is T);
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(false).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             EngineHost.Walk(this, includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
         public T GetComponentInParent<T>()
@@ -174,8 +168,6 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindWithTag(string tag) => EngineHost.Objects(true).FirstOrDefault(g => g.tag == tag);
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => EngineHost.Objects(true).Where(g => g.tag == tag).ToArray();
     }
 
     public class Component : Object
@@ -189,7 +181,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponent<T>() => go.GetComponent<T>();
         public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
     }
@@ -210,10 +201,5 @@ namespace UnityEngine
             }
         }
         public bool isActiveAndEnabled => enabledState && go != null && go.activeInHierarchy;
-    }
-
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)Activator.CreateInstance(typeof(T), true);
     }
 }

@@ -80,11 +80,9 @@ namespace UnityEngine
 
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => down.Contains(key);
         public static bool GetMouseButton(int button) => down.Contains(KeyCode.Mouse0 + button);
         public static int touchCount => 0;
         public static Touch GetTouch(int index) => throw new ArgumentOutOfRangeException(nameof(index), "no touches on this host");
-        public static Vector3 acceleration => new Vector3(GetAxis("Horizontal"), 0, 0);
     }
 
     public enum RuntimePlatform
@@ -97,7 +95,6 @@ namespace UnityEngine
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static bool isEditor;
         public static string identifier = "com.example.truckgame";
-        public static int targetFrameRate = -1;
         public static void OpenURL(string url) => EngineHost.Print("[open] " + url);
         public static void Quit() => EngineHost.Print("[quit]");
     }
@@ -122,9 +119,7 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => values[key] = value;
         public static void SetString(string key, string value) => values[key] = value;
         public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) => values.Remove(key);
         public static void DeleteAll() => values.Clear();
-        public static void Save() { }
     }
 
     public class AsyncOperation : YieldInstruction
@@ -136,7 +131,6 @@ namespace UnityEngine
     {
         public static Object Load(string path) => EngineHost.resources.TryGetValue(path, out Object o) ? o : null;
         public static T Load<T>(string path) where T : Object => Load(path) as T;
-        public static Object Load(string path, Type type) => type.IsInstanceOfType(Load(path)) ? Load(path) : null;
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
 

@@ -17,7 +17,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
         public void Invoke()
         {
@@ -36,7 +35,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
         public void Invoke(T0 arg0)
         {
@@ -78,11 +76,6 @@ namespace UnityEngine.EventSystems
         void OnPointerUp(PointerEventData eventData);
     }
 
-    public interface IDragHandler : IEventSystemHandler
-    {
-        void OnDrag(PointerEventData eventData);
-    }
-
     public class UIBehaviour : MonoBehaviour
     {
     }
@@ -97,7 +90,6 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public Material material;
-        public bool raycastTarget = true;
         public RectTransform rectTransform => (RectTransform)transform;
     }
 
@@ -108,7 +100,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = string.Empty;
-        public int fontSize = 14;
     }
 
     public class Image : MaskableGraphic
