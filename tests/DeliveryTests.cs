@@ -28,20 +28,6 @@ public class DeliveryTests : GameTest
         Frames(1);
     }
 
-    // A Container job from Berlin to Leipzig as Get Job saves it, then a fresh Game scene.
-    static void LoadWithJob(bool hitched)
-    {
-        Prefs.Job.JobID = 1;
-        Prefs.Job.Name = "Container";
-        Prefs.Job.From = "Berlin";
-        Prefs.Job.To = "Leipzig";
-        Prefs.Job.Km = 1200;
-        Prefs.Job.Reward = 10000;
-        Prefs.IsTrailerContacted = hitched;
-        Load("Game");
-        Frames(2);
-    }
-
     static void Park(string phase, Vector3 offset, float yaw)
     {
         Trailer.transform.position = Find(Spot).transform.position + offset;

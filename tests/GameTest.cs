@@ -20,6 +20,20 @@ public abstract class GameTest
         Frames(2);
     }
 
+    // A Container job from Berlin to Leipzig as Get Job saves it, then a fresh Game scene.
+    protected static void LoadWithJob(bool hitched)
+    {
+        Prefs.Job.JobID = 1;
+        Prefs.Job.Name = "Container";
+        Prefs.Job.From = "Berlin";
+        Prefs.Job.To = "Leipzig";
+        Prefs.Job.Km = 1200;
+        Prefs.Job.Reward = 10000;
+        Prefs.IsTrailerContacted = hitched;
+        Load("Game");
+        Frames(2);
+    }
+
     protected static void Frames(int count)
     {
         EngineHost.Frame(count);

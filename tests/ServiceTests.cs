@@ -98,12 +98,7 @@ public class ServiceTests : GameTest
     [Fact]
     public void RescueWithTrailerPutsBothOnTheNearestRoadPoint()
     {
-        Prefs.Job.JobID = 1;
-        Prefs.Job.Name = "Container";
-        Prefs.Job.From = "Berlin";
-        Prefs.Job.To = "Bremen";
-        Prefs.IsTrailerContacted = true;
-        Load("Game");
+        LoadWithJob(true);
         Vector3 road = Find("NavigationPath/Berlin-Bremen/P1").transform.position;
         Find("Truck").transform.position = road + new Vector3(10f, 0f, 0f);
         Click("UI/DashBoard/Rescue");
@@ -332,10 +327,7 @@ public class ServiceTests : GameTest
     [Fact]
     public void TrailerHitsDamageTheCargo()
     {
-        Prefs.Job.JobID = 1;
-        Prefs.Job.Name = "Container";
-        Prefs.Job.From = "Berlin";
-        Load("Game");
+        LoadWithJob(false);
         GameObject trailer = GameObject.FindWithTag("Trailer"), wall = new GameObject("Wall");
         EngineHost.Collide(trailer, wall, new Vector3(0f, 0f, 2f));
         Assert.Equal(1f, Prefs.TrailerDamage);
