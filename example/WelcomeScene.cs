@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using static SceneKit;
 
@@ -35,8 +34,8 @@ public static class WelcomeScene
         Txt(canvas, UIReName.PlayerLvPath);
         GameObject stats = Off(Node(canvas, UIReName.PlayerStatePath));
         Btn(stats, "Close", () => stats.SetActive(false), "Close");
-        Btn(canvas, UIReName.ShowStatsButtonPath, () => stats.SetActive(true), "Stats");
-        Btn(canvas, UIReName.PlayButtonPath, () => SceneManager.LoadScene("Game"), "Play");
+        Btn(canvas, UIReName.ShowStatsButtonPath, null, "Stats");
+        Btn(canvas, UIReName.PlayButtonPath, null, "Play");
         Off(Node(canvas, UIReName.EnterNamePath));
         canvas.AddComponent<PLayerFile>();
         Btn(bg, "Rate", () => CytarenSdk.Instance.RateApp(), "Rate");

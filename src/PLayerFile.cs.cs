@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public class PLayerFile : MonoBehaviour {
@@ -22,5 +23,11 @@ public class PLayerFile : MonoBehaviour {
 
         playerLevel = transform.Find(UIReName.PlayerLvPath).GetComponent<Text>();
         playerLevel.text = Prefs.Level.ToString();
+
+        PlayButton = transform.Find(UIReName.PlayButtonPath);
+        PlayButton.GetComponent<Button>().onClick.AddListener(() => SceneManager.LoadScene("Game"));
+
+        StatesButton = transform.Find(UIReName.ShowStatsButtonPath);
+        StatesButton.GetComponent<Button>().onClick.AddListener(() => transform.Find(UIReName.PlayerStatePath).gameObject.SetActive(true));
     }
 }

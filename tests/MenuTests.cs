@@ -167,7 +167,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void WelcomeShowsProfileMovingRoadTrafficAndTruck()
+    public void WelcomeShowsProfileStatsMovingRoadTrafficAndTruckThenPlays()
     {
         Prefs.Player = "Ann";
         Prefs.Level = 7;
@@ -199,6 +199,12 @@ public class MenuTests : GameTest
         RuntimeAnimatorController spin = Get<WelcomeInit>("Bg/RenderCam").spin;
         Assert.Same(spin, car.Find("Wheels/FL").GetComponent<Animator>().runtimeAnimatorController);
         Assert.Same(spin, car.Find("Wheels/RL").GetComponent<Animator>().runtimeAnimatorController);
+
+        Click("Canvas/" + UIReName.ShowStatsButtonPath);
+        Assert.True(Active("Canvas/" + UIReName.PlayerStatePath));
+        Click("Canvas/" + UIReName.PlayButtonPath);
+        Frames(1);
+        Assert.True(Active("UI/DashBoard"));
     }
 
     [Fact]
