@@ -24,8 +24,19 @@ public class Init : MonoBehaviour
             FindObjectOfType<TOD_Sky>().Cycle.Ticks = Prefs.Time;
         }
         SetUpgrade();
+        GameObject.Find("UI/DashBoard/TruckDamage/Radial").GetComponent<Image>().fillAmount = Prefs.TruckDamage;
+        AudioListener.volume = Prefs.Audio;
+        Transform controls = GameObject.Find("UI").transform.Find("SettingsPanel/Controls");
+        controls.Find("Controllers/" + (Prefs.Controller == 0 ? "Button" : Prefs.Controller == 1 ? "Tilt" : "Steering")).GetComponent<Toggle>().isOn = true;
+        controls.Find("Gear/" + Prefs.Gear).GetComponent<Toggle>().isOn = true;
+        controls.Find("Sensitivity/Slider").GetComponent<Slider>().value = Prefs.Sensitivity;
+        foreach (SettingMenuButtons button in controls.GetComponentsInChildren<SettingMenuButtons>(true))
+        {
+            button.OnClicked();
+        }
         if (Prefs.Job.JobID != 0)
         {
+            GameObject.Find("UI").transform.Find("SettingsPanel/Navigation").GetComponent<JobList>().SetCurrentJobMenu();
             SpawnTrailer();
             if (Prefs.IsTrailerContacted)
             {

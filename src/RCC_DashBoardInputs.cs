@@ -234,6 +234,7 @@ public class RCC_DashboardInputs : MonoBehaviour
 
 
         FuelGuage.fillAmount = FuelGuage.fillAmount - totalConsumption;
+        Prefs.Fuel = FuelGuage.fillAmount;
         totalConsumption = 0;
 
         // The low-fuel warning below 30% shows only once, because messageShown is never cleared

@@ -110,6 +110,25 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void ReloadKeepsFuelUseAndRestoresDamageControlsAndTheJobLine()
+    {
+        Prefs.TruckDamage = 0.4f;
+        Prefs.Gear = "Manual";
+        Prefs.Controller = 1;
+        LoadWithJob(false);
+        Get<Image>("UI/DashBoard/Fuel/Radial").fillAmount = 0.4f;
+        Frames(300);
+        Load("Game");
+
+        Assert.Equal(0.4f, Get<Image>("UI/DashBoard/Fuel/Radial").fillAmount, 2);
+        Assert.Equal(0.4f, Get<Image>("UI/DashBoard/TruckDamage/Radial").fillAmount);
+        Assert.False(Get<RCC_CarControllerV3>("Truck").automaticGear);
+        Assert.True(Active("UI/Controls/ManualGear") && !Active("UI/Controls/Gear"));
+        Assert.Equal(RCC_MobileButtons.MobileController.TILT, Get<RCC_MobileButtons>("UI/Controls").mobileController);
+        Assert.Equal("To: Leipzig, " + TsTools.MoneyStr(10000), TextOf("UI/DashBoard/BottomBg/CurrentJob"));
+    }
+
+    [Fact]
     public void CustomisingBuysAColourAndAnItemForTheDrivingTruck()
     {
         Prefs.Money = 10000;
