@@ -85,23 +85,20 @@ public class RepairAndGas : MonoBehaviour
     }
     /// <summary>
     /// isRewarded is true after an ad, which skips the charge. The gauge and Prefs are set to full
-    /// either way, unless the money is short: then only NoMoney shows.
+    /// either way.
     /// </summary>
     public void Repair(bool isRewarded)
     {
+        GameObject.Find("UI/DashBoard/TruckDamage/Radial").GetComponent<Image>().fillAmount = 1;
+        GameObject.Find("UI/RepairGas").gameObject.SetActive(false);
+
         if (!isRewarded)
         {
             int moneyreduce = (int)((1 - Prefs.TruckDamage) * (price * 500f));
-            if (Prefs.Money < moneyreduce)
-            {
-                GameObject.Find("UI/DashBoard").GetComponent<DashboardButtons>().NoMoneyInRepair.SetActive(true);
-                return;
-            }
+
             Prefs.Money -= moneyreduce;
             Prefs.MoneySpent += moneyreduce;
         }
-        GameObject.Find("UI/DashBoard/TruckDamage/Radial").GetComponent<Image>().fillAmount = 1;
-        GameObject.Find("UI/RepairGas").gameObject.SetActive(false);
         Prefs.TruckDamage = 1f;
 
         GameObject.Find("UI/DashBoard/TruckDamage/Message/Image/Text").GetComponent<Text>().text = "Truck\r\nRepaired!";
@@ -110,20 +107,16 @@ public class RepairAndGas : MonoBehaviour
     }
     public void Gas(bool isRewarded)
     {
+        GameObject.Find("UI/DashBoard/Fuel/Radial").GetComponent<Image>().fillAmount = 1;
+        GameObject.Find("UI/RepairGas").gameObject.SetActive(false);
         if (!isRewarded)
         {
             // Uses Prefs.Fuel before it is set to 1 below, so this line must stay first.
             int reduceMoney = (int)((1 - Prefs.Fuel) * (price * 800f));
-            if (Prefs.Money < reduceMoney)
-            {
-                GameObject.Find("UI/DashBoard").GetComponent<DashboardButtons>().NoMoneyInRepair.SetActive(true);
-                return;
-            }
+
             Prefs.Money -= reduceMoney;
             Prefs.MoneySpent += reduceMoney;
         }
-        GameObject.Find("UI/DashBoard/Fuel/Radial").GetComponent<Image>().fillAmount = 1;
-        GameObject.Find("UI/RepairGas").gameObject.SetActive(false);
         Prefs.Fuel = 1;
         GameObject.Find("UI/DashBoard/Fuel/Message").gameObject.SetActive(true);
         GameObject.Find("UI/DashBoard/Fuel/Message/Image/Text").GetComponent<Text>().text = "Truck\r\nRefilled!";

@@ -16,7 +16,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void StationsOfferAndChargeTheirPrice()
+    public void StationsOfferAndChargeTheirPriceOrRefillForAVideo()
     {
         Load("Game");
         EngineHost.Trigger("enter", Find("Areas/Loads/BerlinLoad"), Find("Truck"));
@@ -40,22 +40,10 @@ public class ServiceTests : GameTest
         Assert.Equal(1f, Prefs.TruckDamage);
         Frames(151);
         Assert.False(Active("UI/DashBoard/TruckDamage/Message"));
-    }
 
-    [Fact]
-    public void StationWithoutMoneyShowsNoMoneyAndVideoRefillsFree()
-    {
-        Load("Game");
-        Frames(1);
-        EngineHost.Trigger("enter", Find("Areas/Loads/BerlinLoad"), Find("Truck"));
-        Prefs.Money = 100;
         Gauge("Fuel").fillAmount = 0.5f;
         Prefs.TruckDamage = 0.5f;
         Enter("Gas");
-        Click("UI/RepairGas/Bg/Pay");
-        Assert.True(Active("UI/RepairGas/NoMoney"));
-        Assert.Equal(0.5f, Prefs.Fuel);
-
         Click("UI/RepairGas/Bg/Watch");
         Frames(2);
         Assert.Equal(1f, Prefs.Fuel);
@@ -64,7 +52,7 @@ public class ServiceTests : GameTest
         Frames(1);
         Assert.Equal(1f, Prefs.TruckDamage);
         Assert.Equal(1f, Gauge("TruckDamage").fillAmount);
-        Assert.Equal(100f, Prefs.Money);
+        Assert.Equal(9300f, Prefs.Money);
     }
 
     [Fact]
