@@ -296,7 +296,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void EscapeOpensTheQuitFlowAndCloseQuitGameClosesIt()
+    public void EscapeOpensTheQuitFlowOnEachVisitAndCloseQuitGameClosesIt()
     {
         Load("Welcome");
         EngineHost.PressKey(KeyCode.Escape);
@@ -311,8 +311,11 @@ public class MenuTests : GameTest
         CytarenSdk.Instance.CloseQuitGame();
         Assert.False(Active("QuitGameNormal/Quit"));
 
+        Load("Game");
+        Load("Welcome");
         EngineHost.PressKey(KeyCode.Escape);
         Frames(1);
+        Assert.True(Active("QuitGameNormal/Quit"));
         Click("QuitGameNormal/Quit/Yes");
         Assert.Equal("[quit]", EngineHost.Messages.Last());
     }

@@ -96,13 +96,18 @@ namespace UnityEngine
                         c.Step();
                 }
             Run(all, "LateUpdate");
+            DestroyDue();
+            if (pendingScene != null)
+                LoadNow();
+        }
+
+        static void DestroyDue()
+        {
             foreach (var d in destroys.Where(d => d.Value <= Time.time).ToList())
             {
                 destroys.Remove(d);
                 DestroyNow(d.Key);
             }
-            if (pendingScene != null)
-                LoadNow();
         }
 
         static void Run(List<MonoBehaviour> all, string message)
@@ -322,6 +327,8 @@ namespace UnityEngine
                 foreach (Component c in g.components.ToList())
                     if (g.activeInHierarchy)
                         Awaken(c);
+            // A copy destroyed in Awake or OnEnable is gone before the scene's Start calls.
+            DestroyDue();
         }
 
         public static void Trigger(string phase, GameObject a, GameObject b)
