@@ -60,7 +60,13 @@ public static class Program
                 Console.WriteLine("stepped " + rest + " frames, time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
                 break;
             case "click":
-                Find(rest).GetComponent<Button>().onClick.Invoke();
+                Button button = Find(rest).GetComponent<Button>();
+                if (!button.interactable)
+                {
+                    Console.WriteLine(rest + " is disabled");
+                    break;
+                }
+                button.onClick.Invoke();
                 Console.WriteLine("clicked " + rest);
                 break;
             case "toggle":
@@ -96,6 +102,16 @@ public static class Program
                 Pair(rest, out GameObject a, out GameObject b);
                 EngineHost.Trigger(cmd, a, b);
                 Console.WriteLine(cmd + " between " + Path(a) + " and " + Path(b));
+                break;
+            case "speed":
+                Find("Truck").GetComponent<RCC_CarControllerV3>().speed = float.Parse(rest, CultureInfo.InvariantCulture);
+                Console.WriteLine("truck speed " + rest + " km/h");
+                break;
+            case "collide":
+                float relative = Last(ref rest);
+                Pair(rest, out GameObject hit, out GameObject other);
+                EngineHost.Collide(hit, other, new Vector3(0f, 0f, relative));
+                Console.WriteLine("collision between " + Path(hit) + " and " + Path(other) + " at " + relative);
                 break;
             case "move":
                 float z = Last(ref rest), y = Last(ref rest), x = Last(ref rest);
