@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -286,7 +287,7 @@ public class DeliveryTests : GameTest
         Click("UI/Pause");
         Click("UI/SettingsPanel/Header/Quit");
         Frames(1);
-        Assert.Null(GameObject.Find("UI"));
+        Assert.Equal("Welcome", SceneManager.GetActiveScene().name);
 
         Load("Game");
         Frames(1);

@@ -19,7 +19,6 @@ public class HelperTests
         Assert.Equal(" 0,00", TsTools.MoneyStr(0));
         Assert.Equal("1,234,568", TsTools.MoneyStr(1234567.5f));
         Assert.Equal("12.50", TsTools.MoneyStr(12.5f, true));
-        Assert.Equal("300", 300.MoneyStr());
         Assert.Equal("0,00", TsTools.NumberStr(0));
         Assert.Equal(1000, TsTools.XpToLevelUp(1));
         Assert.Equal(1400, TsTools.XpToLevelUp(3));

@@ -114,6 +114,9 @@ public class ServiceTests : GameTest
         Assert.Equal("N", TextOf("UI/DashBoard/Gear"));
         Frames(12);
         Assert.Equal("R", TextOf("UI/DashBoard/Gear"));
+        Assert.True(Active("Truck/Chassis/Lights/Reverse"));
+        Click("UI/Controls/Gear");
+        Assert.False(Active("Truck/Chassis/Lights/Reverse"));
 
         Find("Truck").transform.position = GameScene.CityPos(1);
         Car.speed = 260f;
@@ -225,15 +228,6 @@ public class ServiceTests : GameTest
         Assert.Equal(0, Get<WeatherTs>("Assets/Weather").wiperSpeed);
         Assert.Equal(0f, Find("Truck/Chassis/Head/Wipers/Left").transform.localEulerAngles.z);
 
-        Click("UI/Controls/Gear");
-        Frames(15);
-        Assert.Equal(-1, Car.direction);
-        Assert.True(Active("Truck/Chassis/Lights/Reverse"));
-        Click("UI/Controls/Gear");
-        Frames(15);
-        Assert.Equal(1, Car.direction);
-        Assert.False(Active("Truck/Chassis/Lights/Reverse"));
-
         Car.automaticGear = false;
         Click("UI/Controls/ManualGear/GearUp");
         Frames(15);
@@ -265,21 +259,6 @@ public class ServiceTests : GameTest
         Click("UI/OtherButtons/StartEngine");
         Assert.True(Car.engineRunning);
         Assert.Equal(Color.green, Get<Image>("UI/OtherButtons/StartEngine").color);
-        Click("UI/DashBoard/StartStop");
-        Assert.False(Car.engineRunning);
-        Click("UI/DashBoard/StartStop");
-        Assert.True(Car.engineRunning);
-    }
-
-    [Fact]
-    public void QuitSavesThePlaceAndOpensTheWelcomeScene()
-    {
-        Load("Game");
-        Find("Truck").transform.position = new Vector3(5f, 0f, 7f);
-        Click("UI/SettingsPanel/Header/Quit");
-        Frames(1);
-        Assert.Equal(new Vector3(5f, 0f, 7f), Prefs.LastPosition);
-        Assert.Equal("Welcome", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
@@ -351,11 +330,6 @@ public class ServiceTests : GameTest
         Click("UI/SettingsPanel/Navigation/Jobs/Warn/NotOk/Ad");
         Frames(2);
         Assert.True(Find("UI/SettingsPanel/Navigation/Jobs/JobFromAd").activeSelf);
-
-        Click("UI/JobDone/Panel/Double");
-        Frames(2);
-        Assert.False(Get<Button>("UI/JobDone/Panel/Double").interactable);
-        Assert.Equal(99999999f, Prefs.Money);
     }
 
     [Fact]

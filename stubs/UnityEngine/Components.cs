@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
         public Matrix4x4 projectionMatrix = Matrix4x4.identity;
-        public Shader replacementShader;
 
         public static Camera main => EngineHost.Components(true).OfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
 
@@ -19,7 +18,7 @@ namespace UnityEngine
                 EngineHost.Send(m, "OnPostRender");
         }
 
-        public void SetReplacementShader(Shader shader, string replacementTag) => replacementShader = shader;
+        public void SetReplacementShader(Shader shader, string replacementTag) { }
         public void ResetWorldToCameraMatrix() { }
         public void ResetProjectionMatrix() => projectionMatrix = Matrix4x4.identity;
     }
@@ -48,7 +47,6 @@ namespace UnityEngine
             velocity = Vector3.zero;
         }
         public void WakeUp() => sleeping = false;
-        public bool IsSleeping() => sleeping;
     }
 
     public class Joint : Component
@@ -64,7 +62,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public class BoxCollider : Collider
@@ -83,7 +80,6 @@ namespace UnityEngine
         public GameObject gameObject { get; }
         public Collider collider { get; }
         public Transform transform => gameObject.transform;
-        public Rigidbody rigidbody => gameObject.GetComponent<Rigidbody>();
         public Vector3 relativeVelocity { get; }
     }
 
@@ -91,7 +87,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material;
-        public Material sharedMaterial { get => material; set => material = value; }
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
 

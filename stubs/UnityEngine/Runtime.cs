@@ -53,7 +53,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
@@ -104,7 +103,6 @@ namespace UnityEngine
         public static void Log(object message) => Console.WriteLine(message);
         public static void LogWarning(object message) => Console.WriteLine("[warning] " + message);
         public static void LogError(object message) => Console.WriteLine("[error] " + message);
-        public static void LogException(Exception e) => EngineHost.Error(e, null);
     }
 
     public static class PlayerPrefs
@@ -124,7 +122,6 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone => true;
     }
 
     public static class Resources

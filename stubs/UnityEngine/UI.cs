@@ -59,7 +59,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public Vector2 position;
-        public Vector2 delta;
     }
 
     public interface IEventSystemHandler
@@ -90,7 +89,6 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public Material material;
-        public RectTransform rectTransform => (RectTransform)transform;
     }
 
     public class MaskableGraphic : Graphic

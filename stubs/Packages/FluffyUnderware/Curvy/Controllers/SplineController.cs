@@ -40,14 +40,6 @@ namespace FluffyUnderware.Curvy.Controllers
             {
                 case OrientationAxisEnum.Backward:
                     return Quaternion.Euler(0f, 180f, 0f);
-                case OrientationAxisEnum.Up:
-                    return Quaternion.Euler(90f, 0f, 0f);
-                case OrientationAxisEnum.Down:
-                    return Quaternion.Euler(-90f, 0f, 0f);
-                case OrientationAxisEnum.Left:
-                    return Quaternion.Euler(0f, 90f, 0f);
-                case OrientationAxisEnum.Right:
-                    return Quaternion.Euler(0f, -90f, 0f);
                 default:
                     return Quaternion.identity;
             }
