@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using System.Globalization;
 using GoogleMobileAds.Android;
 using GoogleMobileAds.Api;
 using UnityEngine.Advertisements;
@@ -282,7 +283,7 @@ public class CytarenSdk : MonoBehaviour
     public void InitVideoAd()
     {
        Advertisement.Initialize(ad_unity_video,false);
-        nextWatchDateTime = DateTime.Parse(PlayerPrefs.GetString(watchVideoTimeTag, DateTime.Now.ToString()));
+        nextWatchDateTime = DateTime.Parse(PlayerPrefs.GetString(watchVideoTimeTag, DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
         
         CreateVideoAd();
     }
@@ -300,12 +301,13 @@ public class CytarenSdk : MonoBehaviour
     }
 
     public void OnAdClosed(object sender, EventArgs e){
+        CreateInterstitialAd();
         RequestAd();
     }
 
     public static void OnVideoAdClose(object sender, EventArgs e)
     {
-        VideoRequestAd();
+        CreateVideoAd();
     }
 
     public static void OnVideoAdLoaded(object sender, EventArgs e)
@@ -388,12 +390,22 @@ public class CytarenSdk : MonoBehaviour
         AdRequest adRequest = request.Build();
 
         // Load the biner with the request.
-        bannerView.LoadAd(adRequest);
+        if (bannerView == null)
+        {
+            CreateBannerAd(AdPosition.Top);
+        }
+        else
+        {
+            bannerView.LoadAd(adRequest);
+        }
     }
 
     public void HideBannerAd()
     {
-        bannerView.Hide();
+        if (bannerView != null)
+        {
+            bannerView.Hide();
+        }
     }
 
     void CreateInterstitialAd()
@@ -477,7 +489,7 @@ public class CytarenSdk : MonoBehaviour
     {
         name = "CytarenSdk";
 
-        if (_instance != null)
+        if (_instance != null && _instance != this)
         {
             Destroy(gameObject);
         }
@@ -659,7 +671,7 @@ public class CytarenSdk : MonoBehaviour
     {
         if (String.IsNullOrEmpty(zoneID))
             zoneID = null;
-        return Advertisement.IsReady();
+        return Advertisement.IsReady(zoneID);
     }
 
 
@@ -695,7 +707,7 @@ public class CytarenSdk : MonoBehaviour
     {
         nextWatchDateTime = DateTime.Now.AddSeconds(collingDownTime);
         PlayerPrefs.SetString(watchVideoTimeTag,
-            nextWatchDateTime.ToString());
+            nextWatchDateTime.ToString(CultureInfo.InvariantCulture));
     }
 
     public static bool IsCoolingDownOver()
@@ -710,7 +722,11 @@ public class CytarenSdk : MonoBehaviour
     public static string GetCoolingDownTime()
     {
         TimeSpan dic = nextWatchDateTime - DateTime.Now;
-        return string.Format("{0:D2}:{1:D2}", dic.Minutes, dic.Seconds);
+        if (dic < TimeSpan.Zero)
+        {
+            dic = TimeSpan.Zero;
+        }
+        return string.Format("{0:D2}:{1:D2}", (int)dic.TotalMinutes, dic.Seconds);
     }
 
     /// <summary>
@@ -752,7 +768,7 @@ public class CytarenSdk : MonoBehaviour
         _handleSkipped = handleSkipped;
         _handleFailed = handleFailed;
         _onContinue = onContinue;
-        if (Advertisement.IsReady())
+        if (Advertisement.IsReady(zoneID))
             Advertisement.Show(zoneID, new ShowOptions { resultCallback = HandleShowResult });
         else
             Debug.LogWarning(string.Format("Unable to show ad. The ad placement zone {0} is not ready.", ReferenceEquals(zoneID, null) ? "default" : zoneID));

@@ -53,7 +53,7 @@ public class MoreGames : MonoBehaviour
     {
         SetContents();
         count = moregame_titles.Length;
-        if (_instance != null)
+        if (_instance != null && _instance != this)
         {
             Destroy(this.gameObject);
         }
@@ -72,8 +72,8 @@ public class MoreGames : MonoBehaviour
     }
 
     /// <summary>
-    /// gameInfo is read as repeating three-line groups: title, package id, description. The line
-    /// index modulo 3 picks the field.
+    /// gameInfo is read as repeating three-line groups: title, package id, description. The index
+    /// of the nonblank line modulo 3 picks the field.
     /// </summary>
     public void SetContents()
     {
@@ -81,22 +81,19 @@ public class MoreGames : MonoBehaviour
         List<string> des = new List<string>();
         List<string> urls = new List<string>();
         string info = gameInfo.text;
-        // Splitting on '\n' only leaves any trailing '\r' inside each entry.
-        string[] infos = info.Split('\n');
+        string[] infos = info.Replace("\r", string.Empty).Split('\n');
+        int n = 0;
         for (int i = 0; i < infos.Length; i++)
         {
-            // Blank lines are skipped but still counted. One blank line shifts every later line
-            // into the next field.
+            // Blank lines are skipped and not counted.
             if (!string.IsNullOrEmpty(infos[i]))
             {
-                int j = i % 3;
+                int j = n++ % 3;
                 // This checks the total line count, not the current entry. With fewer than 3
                 // lines, an error is logged for each nonblank line.
                 if (infos != null && infos.Length >= 3)
                 {
-                    // A second line is kept only if it contains "com.". Otherwise it is dropped,
-                    // and the url array gets shorter than the others.
-                    if (j == 1 && infos[i].Contains("com."))
+                    if (j == 1)
                     {
                         urls.Add(infos[i]);
                     }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Limits refreshes to totalTimes per period. Each use starts a cooldown of refreshTimeMinutes.
@@ -53,11 +54,12 @@ public class RefreshMgr : MonoBehaviour
             return;
         }
         // The stored value is nextResetTime, written with ToString and read back with Parse in the
-        // current culture.
-        DateTime resetTime = DateTime.Parse(PlayerPrefs.GetString(resetTag, DateTime.Now.ToString()));
+        // invariant culture.
+        DateTime resetTime = DateTime.Parse(PlayerPrefs.GetString(resetTag, DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
         nextResetTime = resetTime;
-        // Resets once today's day-of-year is past the stored date's, or the year is later.
-        if ((DateTime.Now.DayOfYear - resetTime.DayOfYear) > 0 || (DateTime.Now.Year - resetTime.Year) > 0)
+        nextRefreshTime = DateTime.Parse(PlayerPrefs.GetString(nextRefreshTimeTag, DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
+        // Resets once today is past the stored date's day.
+        if (DateTime.Now.Date > resetTime.Date)
         {
             ResetTimes();
         }
@@ -75,7 +77,7 @@ public class RefreshMgr : MonoBehaviour
     {
         leftTimes = totalTimes;
         nextResetTime = DateTime.Now.AddDays(resetTimesDay);
-        PlayerPrefs.SetString(resetTag, nextResetTime.ToString());
+        PlayerPrefs.SetString(resetTag, nextResetTime.ToString(CultureInfo.InvariantCulture));
         PlayerPrefs.SetInt(isResetTag, 1);
         PlayerPrefs.SetInt(leftTimesTag, leftTimes);
     }
@@ -91,14 +93,14 @@ public class RefreshMgr : MonoBehaviour
         leftTimes--;
         PlayerPrefs.SetInt(leftTimesTag, leftTimes);
         nextRefreshTime = DateTime.Now.AddMinutes(refreshTimeMinutes);
-        PlayerPrefs.SetString(nextRefreshTimeTag, nextRefreshTime.ToString());
-        PlayerPrefs.SetString(resetTag, nextResetTime.ToString());
+        PlayerPrefs.SetString(nextRefreshTimeTag, nextRefreshTime.ToString(CultureInfo.InvariantCulture));
+        PlayerPrefs.SetString(resetTag, nextResetTime.ToString(CultureInfo.InvariantCulture));
         return true;
     }
 
     /// <summary>
-    /// nextRefreshTime is only set by RefreshTimes here. Before the first refresh in a session it
-    /// is DateTime.MinValue, so this returns true.
+    /// nextRefreshTime is set by RefreshTimes and loaded back by InitTimes. Before the first refresh
+    /// it is no later than the start, so this returns true.
     /// </summary>
     public bool IsRefreshOver()
     {
@@ -113,8 +115,12 @@ public class RefreshMgr : MonoBehaviour
     public string GetCDTime()
     {
         TimeSpan interval = nextRefreshTime - DateTime.Now;
-        // Hours are dropped. For example, 1h05m10s shows "05:10".
-        return string.Format("{0:D2}:{1:D2}", interval.Minutes, interval.Seconds);
+        if (interval < TimeSpan.Zero)
+        {
+            interval = TimeSpan.Zero;
+        }
+        // Hours count as minutes. For example, 1h05m10s shows "65:10".
+        return string.Format("{0:D2}:{1:D2}", (int)interval.TotalMinutes, interval.Seconds);
     }
 
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class VideoEventMgr : MonoBehaviour
 {
@@ -17,6 +18,10 @@ public class VideoEventMgr : MonoBehaviour
     void Start()
     {
         cur_cishu = GetCurCishu();
+        if (cur_event_tpe == Event_type.TYPE_CD_TIME)
+        {
+            nextResetTime = System.DateTime.Parse(PlayerPrefs.GetString(cdtime_save_tag, System.DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
+        }
     }
 
     // Update is called once per frame
@@ -33,7 +38,7 @@ public class VideoEventMgr : MonoBehaviour
             {
                 cdtime_save_tag = cdtime_save_tag.ToString();
             }
-            PlayerPrefs.SetString(cdtime_save_tag, nextResetTime.ToString());
+            PlayerPrefs.SetString(cdtime_save_tag, nextResetTime.ToString(CultureInfo.InvariantCulture));
         }
         else {
             cur_cishu++;
@@ -54,7 +59,11 @@ public class VideoEventMgr : MonoBehaviour
     }
     public string GetCDTime(){
         System.TimeSpan dic = nextResetTime - System.DateTime.Now;
-        return string.Format("{0:D2}:{1:D2}", dic.Minutes, dic.Seconds);
+        if (dic < System.TimeSpan.Zero)
+        {
+            dic = System.TimeSpan.Zero;
+        }
+        return string.Format("{0:D2}:{1:D2}", (int)dic.TotalMinutes, dic.Seconds);
     }
 
     public int GetCurCishu(){

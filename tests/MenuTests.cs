@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using IxdaRen.SwiftShadows;
@@ -268,6 +269,12 @@ public class MenuTests : GameTest
         Click("MoreGames/MoreGame/Close");
         Frames(1);
         Assert.False(Active("MoreGames/MoreGame") || Active("MoreGames/Mask"));
+
+        MoreGames.Instance.gameInfo = new TextAsset("A\r\ncom.a\r\nAbout A\r\n\r\nB\r\nnet.b\r\nAbout B\r\n");
+        MoreGames.Instance.SetContents();
+        MoreGames.Instance.ClickUrl(1);
+        Assert.Equal("[open] https://play.google.com/store/apps/details?id=net.b", EngineHost.Messages.Last());
+        Assert.Equal("About B", MoreGames.Instance.GetMoreGameDes(1));
     }
 
     [Fact]
@@ -337,6 +344,44 @@ public class MenuTests : GameTest
         PlayerPrefs.SetString("resetTimes", DateTime.Parse(PlayerPrefs.GetString("resetTimes")).AddDays(-2).ToString());
         Load("Game");
         Assert.Equal(3, RefreshMgr.Instance.GetLeftRefreshTimes());
+    }
+
+    static VideoEventMgr CooldownEvent()
+    {
+        VideoEventMgr cd = new GameObject("Cooldown").AddComponent<VideoEventMgr>();
+        cd.cur_event_tpe = VideoEventMgr.Event_type.TYPE_CD_TIME;
+        cd.total_minutes_cd_time = 30;
+        cd.cdtime_save_tag = "cdTime";
+        cd.cishu_save_tag = "cdTimes";
+        Frames(1);
+        return cd;
+    }
+
+    [Fact]
+    public void CooldownsOutlastARestartInAnotherLanguage()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
+            Load("Game");
+            CytarenSdk.SetLastWatchTime();
+            CooldownEvent().PlayVideoEvent();
+            RefreshMgr.Instance.RefreshTimes();
+
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            UnityEngine.Object.Destroy(Find("CytarenSdk"));
+            CytarenSdk.IsAdInitDone = false;
+            Load("Game");
+            Assert.False(CytarenSdk.IsCoolingDownOver());
+            Assert.False(CooldownEvent().IsCDTimeOver());
+            Assert.False(RefreshMgr.Instance.IsRefreshOver());
+            Assert.Equal(2, RefreshMgr.Instance.GetLeftRefreshTimes());
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -332,7 +333,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void FailedVideoShowsVideoErrorOnItsButton()
+    public void OffAndroidAFailedVideoShowsVideoErrorOnItsButtonAndTheSdkBannerStillLoads()
     {
         Application.platform = RuntimePlatform.WindowsPlayer;
         Load("Game");
@@ -345,6 +346,9 @@ public class ServiceTests : GameTest
             Assert.Equal("Video Error", TextOf("UI/" + button + "/Text"));
             Assert.False(Get<Button>("UI/" + button).interactable);
         }
+        CytarenSdk.Instance.LoadBannerAd();
+        Frames(1);
+        Assert.Equal("[ad] banner shown: ca-app-pub-0000000000000000/3000000000 320x50 Top", EngineHost.Messages.Last());
     }
 
     [Fact]
@@ -365,10 +369,11 @@ public class ServiceTests : GameTest
         Frames(2);
         Assert.Equal(2500f, Prefs.Money);
         Assert.Equal("2,500", TextOf("UI/SettingsPanel/Navigation/Panel/Profile/Panel/Balance"));
+        Assert.Equal(2, EngineHost.Messages.FindAll(m => m == "[ad] rewarded ad shown: ca-app-pub-0000000000000000/2000000000").Count);
     }
 
     [Fact]
-    public void CityInterstitialWaitsAnHourAfterItShows()
+    public void CityInterstitialWaitsAnHourAfterItShowsAndAWreckShowsANewOne()
     {
         Load("Game");
         Frames(4600);
@@ -378,6 +383,8 @@ public class ServiceTests : GameTest
         Frames(2);
         Assert.Single(EngineHost.Messages, m => m.StartsWith("[ad] interstitial shown"));
         Assert.False(CytarenSdk.IsCoolingDownOver());
+        EngineHost.Collide(Find("Truck"), new GameObject("Wall"), new Vector3(0f, 0f, 900f));
+        Assert.Equal(2, EngineHost.Messages.FindAll(m => m.StartsWith("[ad] interstitial shown")).Count);
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the engine's ads service (UnityEngine.Advertisements): ready on the frame after Initialize; Show prints a line and reports the result on the next frame.
+// Stand-in for the engine's ads service (UnityEngine.Advertisements): ready on the frame after Initialize, every placement alike; Show prints a line and reports the result on the next frame.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -30,7 +30,7 @@ namespace UnityEngine.Advertisements
             EngineHost.NextFrame(() => isInitialized = isSupported && !string.IsNullOrEmpty(gameId));
         }
 
-        public static bool IsReady()
+        public static bool IsReady(string placementId)
         {
             return isInitialized && !isShowing;
         }
@@ -38,7 +38,7 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions options)
         {
             ShowResult result = ShowResult.Failed;
-            if (IsReady())
+            if (IsReady(placementId))
             {
                 isShowing = true;
                 result = ShowResult.Finished;

@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads SDK's InterstitialAd: loads on the next frame (fails with no unit id); Show prints a line and closes on the next frame.
+// Stand-in for the Google Mobile Ads SDK's InterstitialAd: loads on the next frame (fails with no unit id, or once shown: a new one is made for the next ad); Show prints a line and closes on the next frame.
 using System;
 using UnityEngine;
 
@@ -8,6 +8,7 @@ namespace GoogleMobileAds.Api
     {
         private readonly string unitId;
         private bool loaded;
+        private bool shown;
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<EventArgs> OnAdFailedToLoad;
@@ -22,7 +23,7 @@ namespace GoogleMobileAds.Api
         {
             EngineHost.NextFrame(() =>
             {
-                loaded = !string.IsNullOrEmpty(unitId);
+                loaded = !shown && !string.IsNullOrEmpty(unitId);
                 (loaded ? OnAdLoaded : OnAdFailedToLoad)?.Invoke(this, EventArgs.Empty);
             });
         }
@@ -43,6 +44,7 @@ namespace GoogleMobileAds.Api
             if (!loaded)
                 return;
             loaded = false;
+            shown = true;
             EngineHost.Print("[ad] " + Kind + " shown: " + unitId);
             EngineHost.NextFrame(() =>
             {
