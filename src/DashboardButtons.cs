@@ -303,7 +303,7 @@ public class DashboardButtons : MonoBehaviour
                         ccSpeed = carController.speed;
                         GameObject.Find("UI/Controls/CC/CC").GetComponent<Image>().color = new Color32(102, 255, 41, 200);
                         GameObject.Find("UI/Controls").GetComponent<RCC_MobileButtons>().ccInput = (carController.speed / carController.maxspeed);
-                        StartCoroutine(CheckCC());
+                        StartCoroutine("CheckCC");
                     }
                     else
                     {
@@ -439,6 +439,12 @@ public class DashboardButtons : MonoBehaviour
 
     public void RepairService(bool isRewarded, int cost2)
     {
+        if (!isRewarded && Prefs.Money < cost2 + 500)
+        {
+            NoMoneyInRepair.SetActive(true);
+            return;
+        }
+
         if (!carController.engineRunning)
         {
             carController.KillOrStartEngine(isRewarded);
@@ -463,7 +469,7 @@ public class DashboardButtons : MonoBehaviour
             carController.isCCOn = false;
             GameObject.Find("UI/Controls/CC/CC").GetComponent<Image>().color = new Color32(255, 0, 0, 200);
             StartCoroutine(_CancelCC());
-            StopCoroutine(CheckCC());
+            StopCoroutine("CheckCC");
         }
     }
 
@@ -488,14 +494,14 @@ public class DashboardButtons : MonoBehaviour
 
         }
 
-        if (carController.speed > ccSpeed + 10 || carController.speed < ccSpeed - 3)
+        if (carController.speed > ccSpeed + 10 || carController.speed < ccSpeed - 10)
         {
             GameObject.Find("UI/Controls").GetComponent<RCC_MobileButtons>().ccInput = (carController.speed / carController.maxspeed);
         }
 
 
         yield return longWait;
-        StartCoroutine(CheckCC());
+        StartCoroutine("CheckCC");
     }
 
     public void SignalClick(string direction)
@@ -534,7 +540,7 @@ public class DashboardButtons : MonoBehaviour
             }
             signal = direction;
             if (!blinking)
-                StartCoroutine(LightBlinking(0.5f));
+                StartCoroutine("LightBlinking", 0.5f);
         }
         if (blinking)
         {
@@ -543,7 +549,7 @@ public class DashboardButtons : MonoBehaviour
         }
         else
         {
-            StopAllCoroutines();
+            StopCoroutine("LightBlinking");
             carController.transform.Find("Sounds/Blinker").gameObject.SetActive(false);
         }
     }

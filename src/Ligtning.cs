@@ -88,7 +88,7 @@ public class Ligtning : MonoBehaviour {
             nextStrike = Random.Range(15, 25);
         }
             
-        if (lastStrike == 1 && !audio1.isPlaying) {
+        if (lastStrike == 1 && !audio1.isPlaying && rainIntensity > .5) {
             int i = (Random.value > .5) ? 0 : 1;
             audio1.clip = strikeSound[i];
             if (cc.mode == VehicleCameraController.Mode.Internal)

@@ -125,7 +125,7 @@ public class RCC_DashboardInputs : MonoBehaviour
             else
             {
                 // 0.62 converts km/h to mph, e.g. 100 km/h shows as 62.
-                KMHLabelInside.text = _kmhStrings[(int)(currentCarController.speed * 0.62f)];
+                KMHLabelInside.text = currentCarController.speed * 0.62f <= 199f ? _kmhStrings[(int)(currentCarController.speed * 0.62f)] : ((int)(currentCarController.speed * 0.62f)).ToString();
             }
         }
         else
@@ -136,7 +136,7 @@ public class RCC_DashboardInputs : MonoBehaviour
             }
             else
             {
-                KMHLabel.text = _kmhStrings[(int)(currentCarController.speed * 0.62f)];
+                KMHLabel.text = currentCarController.speed * 0.62f <= 199f ? _kmhStrings[(int)(currentCarController.speed * 0.62f)] : ((int)(currentCarController.speed * 0.62f)).ToString();
             }
         }
         if (!currentCarController.changingGear)

@@ -76,12 +76,15 @@ public class RepairAndGas : MonoBehaviour
         }
     }
     /// <summary>
-    /// This runs for any collider that leaves, whatever its tag.
+    /// Only the player's truck leaving hides the offer.
     /// </summary>
     private void OnTriggerExit(Collider other)
     {
-        hasEntered = false;
-        GameObject.Find("UI").transform.Find("RepairGas").gameObject.SetActive(false);
+        if (other.tag == "PlayerTraffic")
+        {
+            hasEntered = false;
+            GameObject.Find("UI").transform.Find("RepairGas").gameObject.SetActive(false);
+        }
     }
     /// <summary>
     /// isRewarded is true after an ad, which skips the charge. The gauge and Prefs are set to full

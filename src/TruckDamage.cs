@@ -76,6 +76,7 @@ public class TruckDamage : MonoBehaviour
 				damage.fillAmount = 0f;
 			}
 			Prefs.TruckDamage = damage.fillAmount;
+			isRescueShowing = damage.transform.parent.Find("Wreck").gameObject.activeSelf;
 			if (damage.fillAmount == 0f && !isRescueShowing)
 			{
 				Wreck();
@@ -156,6 +157,7 @@ public class TruckDamage : MonoBehaviour
 			((Component)transform.Find("Image/Text")).GetComponent<Text>().text = "Engine needs to be repaired!";
 			((Component)transform).gameObject.SetActive(true);
 			StartCoroutine(_ShowFuelMessage());
+			messageShown = true;
 		}
 	}
 
@@ -163,6 +165,7 @@ public class TruckDamage : MonoBehaviour
 	{
 		yield return new WaitForSeconds(10f);
 		GameObject.Find("UI/DashBoard/TruckDamage/Message").gameObject.SetActive(false);
+		messageShown = false;
 	}
 
 	private void Wreck()

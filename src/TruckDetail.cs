@@ -101,6 +101,9 @@ public class TruckDetail : MonoBehaviour {
 
         this.selectedBottomColor = string.Empty;
         this.selectedHeadColor = string.Empty;
+        this.selectedMiddle = 0;
+        this.selectedBottom = 0;
+        this.selectedTop = 0;
 
         foreach (Transform tr in this.transform.Find("Options/Top"))
         {

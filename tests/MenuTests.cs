@@ -184,6 +184,16 @@ public class MenuTests : GameTest
         Assert.True(Active(Detail + "NoMoney"));
         Assert.Equal("Grey", Prefs.TruckBottomColor);
         Assert.Equal(100f, Prefs.Money);
+
+        Click(Detail + "Options/Middle/2");
+        Click(Detail + "Close");
+        Prefs.CurrentTruck = "Volvo";
+        Click(Panel + "Garage/Garage/Customize");
+        Frames(1);
+        Click(Detail + "Apply");
+        Click(Detail + "Sure/Bg/Yes");
+        Assert.Equal(0, Prefs.TruckMiddleItem);
+        Assert.False(Prefs.GetBoughtMiddleItem("Volvo", 2));
     }
 
     [Fact]

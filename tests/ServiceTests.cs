@@ -242,10 +242,21 @@ public class ServiceTests : GameTest
         Car.speed = 50f;
         Click("UI/Controls/CC");
         Assert.False(Car.isCCOn);
+        Frames(30);
         Car.speed = 65f;
         Click("UI/Controls/CC");
         Assert.True(Car.isCCOn);
         Assert.Equal(65f / 130f, Get<RCC_MobileButtons>("UI/Controls").ccInput);
+        Click("UI/Controls/LeftIndicator");
+        Click("UI/Controls/LeftIndicator");
+        Car.speed = 60f;
+        Frames(160);
+        Assert.Equal(0.53f, Get<RCC_MobileButtons>("UI/Controls").ccInput, 4);
+        Car.speed = 80f;
+        Click("UI/Controls/CC");
+        Frames(160);
+        Assert.False(Car.isCCOn);
+        Assert.Equal(0.53f, Get<RCC_MobileButtons>("UI/Controls").ccInput, 4);
     }
 
     [Fact]
@@ -283,6 +294,11 @@ public class ServiceTests : GameTest
 
         Click("UI/DashBoard/TruckDamage/Wreck");
         Assert.Equal("Pay 1,000", TextOf("UI/RepairGas/Bg/Pay/Text"));
+        Prefs.Money = 900;
+        Click("UI/RepairGas/Bg/Pay");
+        Assert.True(Active("UI/RepairGas/NoMoney"));
+        Assert.Equal(900f, Prefs.Money);
+        Assert.Equal(0f, Prefs.TruckDamage);
         Prefs.Money = 1500;
         Click("UI/RepairGas/Bg/Pay");
         Assert.Equal(500f, Prefs.Money);
