@@ -29,7 +29,7 @@ public class TruckDamage : MonoBehaviour
 		layer = LayerMask.NameToLayer("Road");
 		// Non-trailer collisions read this gauge, so this dashboard path must exist when the
 		// component is on the cab.
-		if ((bool)GameObject.Find("UI") && (bool)GameObject.Find("UI/DashBoard/TruckDamage/Radial"))
+		if (GameObject.Find("UI") && GameObject.Find("UI/DashBoard/TruckDamage/Radial"))
 		{
 			damage = GameObject.Find("UI/DashBoard/TruckDamage/Radial").GetComponent<Image>();
 		}
@@ -64,12 +64,12 @@ public class TruckDamage : MonoBehaviour
 		if (!isTrailer)
 		{
 			// Fill drops by impact speed over 800: a hit at relative speed 40 removes 0.05.
-			float num = damage.fillAmount - collision.relativeVelocity.magnitude / 800f;
+			float fill = damage.fillAmount - collision.relativeVelocity.magnitude / 800f;
 			// Anything at or below 0.05 snaps to zero, so a nearly empty gauge reaches the wreck
 			// check.
-			if (num > 0.05)
+			if (fill > 0.05)
 			{
-				damage.fillAmount = num;
+				damage.fillAmount = fill;
 			}
 			else
 			{
@@ -151,17 +151,17 @@ public class TruckDamage : MonoBehaviour
 	private void ShowEngineMessage()
 	{
 		// No engine warning while the wreck panel is already showing.
-		if (!((Component)((Component)damage).transform.parent.Find("Wreck")).gameObject.activeSelf)
+		if (!damage.transform.parent.Find("Wreck").gameObject.activeSelf)
 		{
-			Transform transform = ((Component)((Component)damage).transform.parent.Find("Message")).transform;
-			((Component)transform.Find("Image/Text")).GetComponent<Text>().text = "Engine needs to be repaired!";
-			((Component)transform).gameObject.SetActive(true);
-			StartCoroutine(_ShowFuelMessage());
+			Transform message = damage.transform.parent.Find("Message");
+			message.Find("Image/Text").GetComponent<Text>().text = "Engine needs to be repaired!";
+			message.gameObject.SetActive(true);
+			StartCoroutine(_ShowEngineMessage());
 			messageShown = true;
 		}
 	}
 
-	private IEnumerator _ShowFuelMessage()
+	private IEnumerator _ShowEngineMessage()
 	{
 		yield return new WaitForSeconds(10f);
 		GameObject.Find("UI/DashBoard/TruckDamage/Message").gameObject.SetActive(false);
@@ -172,7 +172,7 @@ public class TruckDamage : MonoBehaviour
 	{
 		CytarenSdk.Instance.ShowInterstitial();
 		GameObject.Find("UI/DashBoard/TruckDamage/Message").gameObject.SetActive(false);
-		((Component)((Component)damage).transform.parent.Find("Wreck")).gameObject.SetActive(true);
+		damage.transform.parent.Find("Wreck").gameObject.SetActive(true);
 		if (Object.FindObjectOfType<RCC_CarControllerV3>().engineRunning)
 		{
 			Object.FindObjectOfType<RCC_CarControllerV3>().KillOrStartEngine(false);
@@ -188,10 +188,10 @@ public class TruckDamage : MonoBehaviour
 
 	private IEnumerator ShowCargoDamage()
 	{
-		((Component)GameObject.Find("UI/DashBoard/BottomBg").transform.Find("CargoDamage")).gameObject.SetActive(true);
-		((Component)GameObject.Find("UI/DashBoard/BottomBg").transform.Find("CurrentJob")).gameObject.SetActive(false);
+		GameObject.Find("UI/DashBoard/BottomBg").transform.Find("CargoDamage").gameObject.SetActive(true);
+		GameObject.Find("UI/DashBoard/BottomBg").transform.Find("CurrentJob").gameObject.SetActive(false);
 		yield return new WaitForSeconds(3f);
-		((Component)GameObject.Find("UI/DashBoard/BottomBg").transform.Find("CargoDamage")).gameObject.SetActive(false);
-		((Component)GameObject.Find("UI/DashBoard/BottomBg").transform.Find("CurrentJob")).gameObject.SetActive(true);
+		GameObject.Find("UI/DashBoard/BottomBg").transform.Find("CargoDamage").gameObject.SetActive(false);
+		GameObject.Find("UI/DashBoard/BottomBg").transform.Find("CurrentJob").gameObject.SetActive(true);
 	}
 }
