@@ -220,7 +220,7 @@ public class CytarenSdk : MonoBehaviour
     {
         if (moregameObj != null)
         {
-            curMoreGameObj = GameObject.Instantiate(moregameObj) as GameObject;
+            curMoreGameObj = GameObject.Instantiate(moregameObj);
         }
     }
 
@@ -635,8 +635,8 @@ public class CytarenSdk : MonoBehaviour
         {
             using (AndroidJavaClass ajc = new AndroidJavaClass("android.widget.Toast"))
             {
-                AndroidJavaObject context = ajc.CallStatic<AndroidJavaObject>("makeText", mContext, msg, 1);
-                context.Call("show");
+                AndroidJavaObject toast = ajc.CallStatic<AndroidJavaObject>("makeText", mContext, msg, 1);
+                toast.Call("show");
             }
         }));
     }
@@ -721,12 +721,12 @@ public class CytarenSdk : MonoBehaviour
 
     public static string GetCoolingDownTime()
     {
-        TimeSpan dic = nextWatchDateTime - DateTime.Now;
-        if (dic < TimeSpan.Zero)
+        TimeSpan interval = nextWatchDateTime - DateTime.Now;
+        if (interval < TimeSpan.Zero)
         {
-            dic = TimeSpan.Zero;
+            interval = TimeSpan.Zero;
         }
-        return string.Format("{0:D2}:{1:D2}", (int)dic.TotalMinutes, dic.Seconds);
+        return string.Format("{0:D2}:{1:D2}", (int)interval.TotalMinutes, interval.Seconds);
     }
 
     /// <summary>

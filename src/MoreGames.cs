@@ -80,8 +80,7 @@ public class MoreGames : MonoBehaviour
         List<string> titles = new List<string>();
         List<string> des = new List<string>();
         List<string> urls = new List<string>();
-        string info = gameInfo.text;
-        string[] infos = info.Replace("\r", string.Empty).Split('\n');
+        string[] infos = gameInfo.text.Replace("\r", string.Empty).Split('\n');
         int n = 0;
         for (int i = 0; i < infos.Length; i++)
         {
@@ -233,8 +232,8 @@ public class MoreGames : MonoBehaviour
     {
         for (int i = 0; i < 3; i++)
         {
-            int key = PlayerPrefs.GetInt("url_" + i,0);
-            if (key < 1) {
+            int clicked = PlayerPrefs.GetInt("url_" + i,0);
+            if (clicked < 1) {
                 return false;
             }
         }
@@ -263,27 +262,21 @@ public class MoreGames : MonoBehaviour
     /// </summary>
     public Texture GetBannerIconTexture(int _idx)
     {
-        int itemIdx = _idx;
-        return icon_sprite[itemIdx];
+        return icon_sprite[_idx];
     }
 
     public string GetBannerTitle(int _idx) {
-        int itemIdx = _idx;
-        return moregame_titles[itemIdx];
+        return moregame_titles[_idx];
     }
 
     public Texture GetNormalIconTexture(int _idx)
     {
-        int itemIdx = _idx;
-        return icon_sprite[itemIdx];
+        return icon_sprite[_idx];
     }
 
     public Texture GetBannerTexture(int _idx)
     {
-
-        int itemIdx = _idx;
-
-        return big_sprite[itemIdx];
+        return big_sprite[_idx];
     }
 
     public string GetMoreGameTitle(int _idx)

@@ -14,7 +14,7 @@ public class MoveRoad : MonoBehaviour
     Transform selectedTraffic;
     bool isTrafficRunning;
 
-    WaitForSeconds w = new WaitForSeconds(.005f);
+    WaitForSeconds shortWait = new WaitForSeconds(.005f);
     void Start()
     {
         // Same length as traffic, so spawned clones keep the prefab order.
@@ -101,8 +101,7 @@ public class MoveRoad : MonoBehaviour
             else
             {
                 // About a 1-in-1000 chance per loop iteration to send a car.
-                int a = Random.Range(0, 1000);
-                if (a == 7)
+                if (Random.Range(0, 1000) == 7)
                 {
                     isTrafficRunning = true;
                     // Needs at least one traffic prefab; an empty array throws here.
@@ -111,7 +110,7 @@ public class MoveRoad : MonoBehaviour
                 }
             }
             // Moves use Time.deltaTime, so speeds are units per second.
-            yield return w;
+            yield return shortWait;
         }
     }
 }

@@ -89,14 +89,14 @@ public class RCC_DashboardInputs : MonoBehaviour
         while (true)
         {
             GetValues();
-            // x counts ticks between the slower clock and fuel updates.
-            if (x == 70)
+            // tick counts the ticks between the slower clock and fuel updates.
+            if (tick == 70)
             {
-                GetValues2();
-                x = 0;
+                GetSlowValues();
+                tick = 0;
             }
 
-            x++;
+            tick++;
             yield return shortWait;
         }
     }
@@ -110,7 +110,7 @@ public class RCC_DashboardInputs : MonoBehaviour
     }
 
     float totalConsumption = 0;
-    int x = 0;
+    int tick = 0;
     bool messageShown = false;
     bool isFuelRunOut = false;
 
@@ -141,34 +141,34 @@ public class RCC_DashboardInputs : MonoBehaviour
         }
         if (!currentCarController.changingGear)
         {
-            var n = 0;
+            var gearNumber = 0;
             // Maps the controller's zero-based gear to the shown number, e.g. gear 0 shows D2 and
             // gear 6 shows D12. Any other gear shows D0.
             switch (currentCarController.currentGear + 1)
             {
                 case 1:
-                    n = 2; break;
+                    gearNumber = 2; break;
                 case 2:
-                    n = 5; break;
+                    gearNumber = 5; break;
                 case 3:
-                    n = 6; break;
+                    gearNumber = 6; break;
                 case 4:
-                    n = 8; break;
+                    gearNumber = 8; break;
                 case 5:
-                    n = 10; break;
+                    gearNumber = 10; break;
                 case 6:
-                    n = 11; break;
+                    gearNumber = 11; break;
                 case 7:
-                    n = 12; break;
+                    gearNumber = 12; break;
             }
             if(isInside)
             {
                 // direction 1 is forward; any other value shows R.
-                GearLabelInside.text = currentCarController.direction == 1 ? "D" + n : "R";
+                GearLabelInside.text = currentCarController.direction == 1 ? "D" + gearNumber : "R";
             }
             else
             {
-                GearLabel.text = currentCarController.direction == 1 ? "D" + n : "R";
+                GearLabel.text = currentCarController.direction == 1 ? "D" + gearNumber : "R";
             }
         }
         else
@@ -194,7 +194,7 @@ public class RCC_DashboardInputs : MonoBehaviour
             KmhNeedle.transform.eulerAngles = new Vector3(KmhNeedle.transform.eulerAngles.x, KmhNeedle.transform.eulerAngles.y, -KMHNeedleRotation + 136f);
         }
 
-        // Consumption builds up every tick and reaches the gauge only in GetValues2, which then
+        // Consumption builds up every tick and reaches the gauge only in GetSlowValues, which then
         // resets it.
         totalConsumption += currentCarController.currentConsumption * 4;
     }
@@ -219,15 +219,14 @@ public class RCC_DashboardInputs : MonoBehaviour
     {
         GetFullOil.SetActive(false);
     }
-    private void GetValues2()
+    private void GetSlowValues()
     {
 
 
         string hour = ((int)sky.Cycle.Hour).ToString(); //gets the hour out of the double
         // Hour is fractional, e.g. 14.5 gives fraction 50, then 30 minutes, shown as "14:30".
         double minutesDouble = (int)((sky.Cycle.Hour - Math.Floor(sky.Cycle.Hour)) * 100); //gets the minutes out of the double
-        double d = (minutesDouble * 60) / 100;
-        string minutes = d.ToString("00");
+        string minutes = ((minutesDouble * 60) / 100).ToString("00");
 
         Hour.text = hour + ":" + minutes;
 

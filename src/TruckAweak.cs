@@ -12,8 +12,7 @@ public class TruckAweak : MonoBehaviour
 
 	private void Start()
 	{
-		MeshRenderer[] array = meshs;
-		foreach (MeshRenderer meshRenderer in array)
+		foreach (MeshRenderer meshRenderer in meshs)
 		{
 			meshRenderer.enabled = false;
 		}
@@ -21,8 +20,7 @@ public class TruckAweak : MonoBehaviour
 
 	private void ShowTruck()
 	{
-		MeshRenderer[] array = meshs;
-		foreach (MeshRenderer meshRenderer in array)
+		foreach (MeshRenderer meshRenderer in meshs)
 		{
 			meshRenderer.enabled = true;
 		}

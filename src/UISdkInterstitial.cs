@@ -154,8 +154,7 @@ public class UISdkInterstitial : MonoBehaviour
         a = UnityEngine.Random.Range(1000, 5000);
         b = a / 1000;
         a = a % 1000;
-        string s = "(" + b + "," + a.ToString("000") + ")";
-        return s;
+        return "(" + b + "," + a.ToString("000") + ")";
     }
 
     void CheckDot()

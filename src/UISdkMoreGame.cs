@@ -15,7 +15,6 @@ public class UISdkMoreGame : MonoBehaviour
 
     void InitUI()
     {
-        int count = MoreGames.count;
         InitPage();
     }
 
@@ -26,10 +25,10 @@ public class UISdkMoreGame : MonoBehaviour
         {
             if (i < count)
             {   
-                GameObject _temp = allIconObj[i];
-                _temp.transform.Find("Icon").GetComponent<RawImage>().texture = MoreGames.Instance.GetNormalIconTexture(i);
-                _temp.transform.Find("Title").GetComponent<Text>().text = MoreGames.Instance.GetMoreGameTitle(i);
-                _temp.transform.Find("Des").GetComponent<Text>().text = MoreGames.Instance.GetMoreGameDes(i);
+                GameObject icon = allIconObj[i];
+                icon.transform.Find("Icon").GetComponent<RawImage>().texture = MoreGames.Instance.GetNormalIconTexture(i);
+                icon.transform.Find("Title").GetComponent<Text>().text = MoreGames.Instance.GetMoreGameTitle(i);
+                icon.transform.Find("Des").GetComponent<Text>().text = MoreGames.Instance.GetMoreGameDes(i);
             }
             else {
                 allIconObj[i].SetActive(false);

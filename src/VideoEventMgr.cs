@@ -58,12 +58,12 @@ public class VideoEventMgr : MonoBehaviour
         return false;
     }
     public string GetCDTime(){
-        System.TimeSpan dic = nextResetTime - System.DateTime.Now;
-        if (dic < System.TimeSpan.Zero)
+        System.TimeSpan interval = nextResetTime - System.DateTime.Now;
+        if (interval < System.TimeSpan.Zero)
         {
-            dic = System.TimeSpan.Zero;
+            interval = System.TimeSpan.Zero;
         }
-        return string.Format("{0:D2}:{1:D2}", (int)dic.TotalMinutes, dic.Seconds);
+        return string.Format("{0:D2}:{1:D2}", (int)interval.TotalMinutes, interval.Seconds);
     }
 
     public int GetCurCishu(){
