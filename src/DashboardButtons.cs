@@ -86,7 +86,7 @@ public class DashboardButtons : MonoBehaviour
                         currentCam = 1;
                     }
                     Prefs.Camera = (int)c.mode;
-                    GameObject.Find("UI/DashBoard/Change Camera Button/Text").GetComponent<Text>().text = (int)(c.mode != 0 ? c.mode : (VehicleCameraController.Mode)3) + "/" + c.m_cameraModes.Length;
+                    GameObject.Find("UI/DashBoard/Change Camera Button/Text").GetComponent<Text>().text = (c.mode != 0 ? (int)c.mode : c.m_cameraModes.Length) + "/" + c.m_cameraModes.Length;
                 }
                 break;
 
@@ -332,14 +332,14 @@ public class DashboardButtons : MonoBehaviour
                     GameObject.Find("Truck/Arrow").SetActive(false);
                 }
                 
-                Quaternion q = truck.transform.rotation;
+                Quaternion truckRotation = truck.transform.rotation;
                 truck.transform.rotation = trailer.transform.rotation;
                 trailer.GetComponent<ConfigurableJoint>().connectedBody = truck.GetComponent<Rigidbody>();
                 trailer.GetComponent<ConfigurableJoint>().connectedAnchor = new Vector3(0, truck.transform.Find("Static/ConnectPoint").transform.localPosition.y, truck.transform.Find("Static/ConnectPoint").transform.localPosition.z);                
-                truck.transform.rotation = q;
-                Vector3 m = truck.transform.Find("Static/ConnectPoint").transform.position;
-                Vector3 n = trailer.transform.Find("Static/ConnectPoint").localPosition;
-                trailer.transform.position = m + Quaternion.Euler(0, trailer.transform.eulerAngles.y - 180, 0) * new Vector3(0, Mathf.Abs(n.y), n.z);
+                truck.transform.rotation = truckRotation;
+                Vector3 targetConnectPointPos = truck.transform.Find("Static/ConnectPoint").transform.position;
+                Vector3 connectLocalPos = trailer.transform.Find("Static/ConnectPoint").localPosition;
+                trailer.transform.position = targetConnectPointPos + Quaternion.Euler(0, trailer.transform.eulerAngles.y - 180, 0) * new Vector3(0, Mathf.Abs(connectLocalPos.y), connectLocalPos.z);
                 
                 trailer.GetComponent<Rigidbody>().isKinematic = false;
                 Camera.main.GetComponent<Init>().SetNavigation(false, true);
@@ -387,11 +387,11 @@ public class DashboardButtons : MonoBehaviour
             case "Wreck":
                 GameObject.Find("UI").transform.Find("RepairGas").gameObject.SetActive(true);
                 GameObject.Find("UI/RepairGas/Bg/Pay").GetComponent<Button>().onClick.RemoveAllListeners();
-                int cost2 = (int)((1 - Prefs.TruckDamage) * 500d);
+                int repairCost = (int)((1 - Prefs.TruckDamage) * 500d);
                 GameObject.Find("UI/RepairGas/Bg/Watch/Text").GetComponent<Text>().text = "Watch Video";
                 GameObject.Find("UI/RepairGas/Bg/Watch/").GetComponent<Button>().interactable = true;
-                GameObject.Find("UI/RepairGas/Bg/Pay/Text").GetComponent<Text>().text = "Pay " + TsTools.MoneyStr(cost2 + 500);
-                GameObject.Find("UI/RepairGas/Bg/Pay").GetComponent<Button>().onClick.AddListener(delegate { RepairService(false, cost2); });
+                GameObject.Find("UI/RepairGas/Bg/Pay/Text").GetComponent<Text>().text = "Pay " + TsTools.MoneyStr(repairCost + 500);
+                GameObject.Find("UI/RepairGas/Bg/Pay").GetComponent<Button>().onClick.AddListener(delegate { RepairService(false, repairCost); });
                 GameObject.Find("UI/RepairGas/Bg/Watch").GetComponent<Button>().onClick.RemoveAllListeners();
                 GameObject.Find("UI/RepairGas/Bg/Watch").GetComponent<Button>().onClick.AddListener(() =>
                 {
@@ -399,7 +399,7 @@ public class DashboardButtons : MonoBehaviour
                     rewAd.type = "RepairService";
                     rewAd.ShowAd();
                 });
-                GameObject.Find("UI/RepairGas/Bg/Text").GetComponent<Text>().text = "Call assistance service?\n\n This will cost " + TsTools.MoneyStr(cost2) + " repair and " + TsTools.MoneyStr(500) + " service fee \r\n\r\n Alternatively you can watch an ad video for <color=#008000ff>free</color> repair";
+                GameObject.Find("UI/RepairGas/Bg/Text").GetComponent<Text>().text = "Call assistance service?\n\n This will cost " + TsTools.MoneyStr(repairCost) + " repair and " + TsTools.MoneyStr(500) + " service fee \r\n\r\n Alternatively you can watch an ad video for <color=#008000ff>free</color> repair";
                 break;
             case "Quit":
                 Camera.main.GetComponent<Init>().SaveGame();
@@ -437,9 +437,9 @@ public class DashboardButtons : MonoBehaviour
         isWreckOrFuelOut = false;
     }
 
-    public void RepairService(bool isRewarded, int cost2)
+    public void RepairService(bool isRewarded, int cost)
     {
-        if (!isRewarded && Prefs.Money < cost2 + 500)
+        if (!isRewarded && Prefs.Money < cost + 500)
         {
             NoMoneyInRepair.SetActive(true);
             return;
@@ -455,8 +455,8 @@ public class DashboardButtons : MonoBehaviour
         Prefs.TruckDamage = 1f;
         if (!isRewarded)
         {
-            Prefs.Money -= cost2 + 500;
-            Prefs.MoneySpent += cost2 + 500;
+            Prefs.Money -= cost + 500;
+            Prefs.MoneySpent += cost + 500;
         }
         GameObject.Find("UI/DashBoard/TruckDamage/Wreck").gameObject.SetActive(false);
         isWreckOrFuelOut = false;

@@ -60,7 +60,7 @@ public class JobList : MonoBehaviour
         }
         int i = 1;
         float m = -175;
-        int k = Prefs.Level;
+        int level = Prefs.Level;
         jobs.Clear();
         string From = Prefs.CurrentCity;
 
@@ -70,9 +70,9 @@ public class JobList : MonoBehaviour
 
         List<int> listedNums = new List<int>();
         int trailerCount = 0;
-        foreach (var file in trailers)
+        foreach (var trailer in trailers)
         {
-            if (k >= file.Level)
+            if (level >= trailer.Level)
             {
                 trailerCount++;
 
@@ -100,15 +100,15 @@ public class JobList : MonoBehaviour
         }
 
 
-        int n2 = toCities.Length;
+        int n = toCities.Length;
         System.Random rng = new System.Random();
-        while (n2 > 1)
+        while (n > 1)
         {
-            n2--;
-            int k2 = rng.Next(n2 + 1);
-            SetCity.Job value = toCities[k2];
-            toCities[k2] = toCities[n2];
-            toCities[n2] = value;
+            n--;
+            int k = rng.Next(n + 1);
+            SetCity.Job value = toCities[k];
+            toCities[k] = toCities[n];
+            toCities[n] = value;
         }
         int id = 1;
         foreach (var item in toCities)
@@ -132,35 +132,35 @@ public class JobList : MonoBehaviour
             id++;
         }
 
-        foreach (var n in jobs)
+        foreach (var job in jobs)
         {
             var go = Instantiate(sampleJob, transform.Find("Jobs/ScrollView/Viewport/Content"));
             go.SetActive(true);
-            go.name = "Job" + n.JobID;
+            go.name = "Job" + job.JobID;
             go.GetComponent<RectTransform>().anchoredPosition = new Vector2(25, m);
-            go.transform.Find("Header/Text").GetComponent<Text>().text = "To " + n.To;
-            go.transform.Find("Reward/Value").GetComponent<Text>().text = TsTools.MoneyStr(n.Reward);
-            go.transform.Find("Distance/Value").GetComponent<Text>().text = n.Km + " KM";
-            go.transform.Find("Load/Value").GetComponent<Text>().text = n.Load;
-            go.transform.Find("Rating").GetComponent<Text>().text = TsTools.MoneyStr(n.Reward / n.Km, true) + " / KM";
-            if (k >= n.RequiredLevel)
+            go.transform.Find("Header/Text").GetComponent<Text>().text = "To " + job.To;
+            go.transform.Find("Reward/Value").GetComponent<Text>().text = TsTools.MoneyStr(job.Reward);
+            go.transform.Find("Distance/Value").GetComponent<Text>().text = job.Km + " KM";
+            go.transform.Find("Load/Value").GetComponent<Text>().text = job.Load;
+            go.transform.Find("Rating").GetComponent<Text>().text = TsTools.MoneyStr(job.Reward / job.Km, true) + " / KM";
+            if (level >= job.RequiredLevel)
             {
                 go.transform.Find("Lvl").gameObject.SetActive(false);
             }
             else
             {
-                go.transform.Find("Lvl/Text").GetComponent<Text>().text = "Lvl " + n.RequiredLevel;
+                go.transform.Find("Lvl/Text").GetComponent<Text>().text = "Lvl " + job.RequiredLevel;
             }
-            if (k >= n.RequiredLevel && Prefs.GetTruckBought(n.Name))
+            if (level >= job.RequiredLevel && Prefs.GetTruckBought(job.Name))
             {
                 go.transform.Find("IsOk/Ok").gameObject.SetActive(true);
                 go.transform.Find("IsOk/NotOk").gameObject.SetActive(false);
             }
-            go.transform.Find("Trailer").GetComponent<Image>().sprite = n.TrailerSprite;
+            go.transform.Find("Trailer").GetComponent<Image>().sprite = job.TrailerSprite;
             go.GetComponent<Button>().onClick.RemoveAllListeners();
             go.GetComponent<Button>().onClick.AddListener(() =>
             {
-                ShowJob(n.JobID);
+                ShowJob(job.JobID);
             });
             i += 1;
             m += -168;

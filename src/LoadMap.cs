@@ -5,12 +5,12 @@ using UnityEngine.SceneManagement;
 
 public class LoadMap : MonoBehaviour {
 
-    bool isins;
-    bool isunl;
+    bool isLoaded;
+    bool isUnloaded;
 
     void OnTriggerEnter(Collider other) {
         if (other.tag == "Player") {
-            if (!isins) {
+            if (!isLoaded) {
                 bool exist = false;
                 // The trigger is named "<City>Load". Enum cities sit under Map/Cities, other areas
                 // directly under Map.
@@ -41,14 +41,14 @@ public class LoadMap : MonoBehaviour {
             }
             // These flags stop repeated enters or exits from reloading or unloading the area
             // again.
-            isins = true;
-            isunl = false;
+            isLoaded = true;
+            isUnloaded = false;
         }
     }
 
     void OnTriggerExit(Collider other) {
         if (other.tag == "Player") {
-            if (!isunl) {
+            if (!isUnloaded) {
                 bool exist = false;
                 string city = transform.name.Replace("Load", string.Empty);
                 foreach (Cities c in Enum.GetValues(typeof(Cities))) {
@@ -56,8 +56,8 @@ public class LoadMap : MonoBehaviour {
                 }
                 GameObject.Find("Map").transform.Find((exist ? "Cities/" : string.Empty) + city).gameObject.SetActive(false);
             }
-            isunl = true;
-            isins = false;
+            isUnloaded = true;
+            isLoaded = false;
         }
     }
 }

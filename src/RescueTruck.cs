@@ -124,15 +124,15 @@ public class RescueTruck : MonoBehaviour
             // to the truck.
             foreach (Transform item in GameObject.Find("NavigationPath").transform)
             {
-                foreach (Transform item2 in item.transform)
+                foreach (Transform point in item.transform)
                 {
-                    float d = Vector3.Distance(item2.position, truck.transform.position);
+                    float d = Vector3.Distance(point.position, truck.transform.position);
                     if (d < minDist)
                     {
                         minDist = d;
-                        spawn = item2;
+                        spawn = point;
                         // A path with non-straight arrows, or a name containing "enter", flips the
-                        // truck 180 degrees at line 255.
+                        // truck 180 degrees after the teleport.
                         isBackwards = (item.GetComponent<NavigationPath>() && !item.GetComponent<NavigationPath>().IsArrowsStraight) || item.name.ToLower().Contains("enter");
                     }
                 }
